@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class DestroyOnStart : MonoBehaviour
+{
+    public bool hideInstead;
+
+    public virtual void Update()
+    {
+        bool a = true;
+        // Items with hideInstead keep their object and only clear their text, so they can be
+        // written again later.
+        if (DeathTextScript.killAllMenus == a && !hideInstead)
+            UnityEngine.Object.Destroy(gameObject);
+        if (DeathTextScript.killAllMenus == a && hideInstead)
+            ((TextMesh)GetComponent(typeof(TextMesh))).text = string.Empty;
+    }
+}
