@@ -1,0 +1,74 @@
+// The host's input lines: controller buttons and sticks, keys, frames, collisions, moves, and show.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Host
+{
+	static readonly Dictionary<string, int> buttons = new Dictionary<string, int>
+	{
+		["O"] = 96, ["A"] = 97, ["U"] = 99, ["Y"] = 100, ["L1"] = 102, ["R1"] = 103
+	};
+	static readonly Dictionary<string, int> axes = new Dictionary<string, int>
+	{
+		["LS_X"] = 0, ["LS_Y"] = 1, ["RS_X"] = 11, ["RS_Y"] = 14
+	};
+
+	/// <summary>A fresh start, as when the game is launched: the scripts' static fields back to their
+	/// initial values, an empty engine, then the named scene.</summary>
+	public static void Boot(string scene)
+	{
+		foreach (Type type in typeof(NetworkManager).Assembly.GetTypes())
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!field.IsLiteral && !field.IsInitOnly)
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+			type.TypeInitializer?.Invoke(null, null);
+		}
+		Engine.Reset();
+		Engine.loadLevel = Scenes.Build;
+		Scenes.Build(scene);
+	}
+
+	public static void Run(string line)
+	{
+		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		try
+		{
+			switch (w[0])
+			{
+				case "press": case "release": OuyaSDK.OuyaInput.SetButton(int.Parse(w[1]) - 1, buttons[w[2]], w[0] == "press"); break;
+				case "axis": OuyaSDK.OuyaInput.SetAxis(int.Parse(w[1]) - 1, axes[w[2]], Number(w[3])); break;
+				case "key": Input.SetKey(Enum.Parse<KeyCode>(w[1]), w[2] == "down"); break;
+				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame(); break;
+				case "touch": case "part": Engine.Collide(Named(w[1]), Named(w[2]), w[0] == "touch"); break;
+				case "move": Named(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
+				case "show": foreach (GameObject o in Engine.scene.Where(o => o.activeSelf).ToArray()) Console.WriteLine(Describe(o)); break;
+				default: Console.WriteLine("unknown line: " + line); break;
+			}
+		}
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is KeyNotFoundException || e is ArgumentException)
+		{
+			Console.WriteLine("bad line: " + line + " (" + e.Message + ")");
+		}
+	}
+
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	static GameObject Named(string tagOrName) => Engine.Find(tagOrName) ?? throw new ArgumentException("no object " + tagOrName);
+
+	/// <summary>What the screen would show of an object.</summary>
+	public static string Describe(GameObject o)
+	{
+		string line = o.name + " [" + o.tag + "] pos " + o.transform.position + " scale " + o.transform.localScale;
+		if (o.rigidbody) line += " vel " + o.rigidbody.velocity;
+		if (o.GetComponent<TextMesh>()) line += " text \"" + o.GetComponent<TextMesh>().text + "\"";
+		if (o.renderer && o.renderer.material.color.a < 1) line += " alpha " + o.renderer.material.color.a.ToString("F2", CultureInfo.InvariantCulture);
+		if (o.renderer && !o.renderer.enabled) line += " hidden";
+		return line;
+	}
+}
