@@ -17,17 +17,16 @@ public static class Host
 		["LS_X"] = 0, ["LS_Y"] = 1, ["RS_X"] = 11, ["RS_Y"] = 14
 	};
 
+	/// <summary>The scripts' static fields as they are when the game is launched.</summary>
+	static readonly Dictionary<FieldInfo, object> launch = typeof(NetworkManager).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
 	/// <summary>A fresh start, as when the game is launched: the scripts' static fields back to their
-	/// initial values, an empty engine, then the named scene.</summary>
+	/// launch values, an empty engine, then the named scene.</summary>
 	public static void Boot(string scene)
 	{
-		foreach (Type type in typeof(NetworkManager).Assembly.GetTypes())
-		{
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!field.IsLiteral && !field.IsInitOnly)
-					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			type.TypeInitializer?.Invoke(null, null);
-		}
+		foreach (KeyValuePair<FieldInfo, object> field in launch) field.Key.SetValue(null, field.Value);
 		Engine.Reset();
 		Engine.loadLevel = Scenes.Build;
 		Scenes.Build(scene);
@@ -65,6 +64,7 @@ public static class Host
 	public static string Describe(GameObject o)
 	{
 		string line = o.name + " [" + o.tag + "] pos " + o.transform.position + " scale " + o.transform.localScale;
+		if (o.transform.rotation.w < 0.99999f) line += " rot " + o.transform.rotation.eulerAngles;
 		if (o.rigidbody) line += " vel " + o.rigidbody.velocity;
 		if (o.GetComponent<TextMesh>()) line += " text \"" + o.GetComponent<TextMesh>().text + "\"";
 		if (o.renderer && o.renderer.material.color.a < 1) line += " alpha " + o.renderer.material.color.a.ToString("F2", CultureInfo.InvariantCulture);
