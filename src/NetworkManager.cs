@@ -476,7 +476,7 @@ public class NetworkManager : MonoBehaviour {
 			iTween.ScaleTo(returnText,new Vector3(0,0,0),0.5f);
 			iTween.ScaleTo(pauseBG,new Vector3(0,0,0),0.5f);
 			
-			world.SendMessage("nextAngle");
+			world.SendMessage("rotateToAngle");
 			
 			returnText.transform.localScale = new Vector3(returnText.transform.localScale.x+(0-returnText.transform.localScale.x)/5,returnText.transform.localScale.y,returnText.transform.localScale.z);
 			returnText.transform.localScale = new Vector3(returnText.transform.localScale.x,returnText.transform.localScale.y+(0-returnText.transform.localScale.y)/5,returnText.transform.localScale.z);

@@ -25,4 +25,26 @@ public abstract class Play
 	protected static string Text(string name) => Obj(name).GetComponent<TextMesh>().text;
 	protected static int Count(string name) => Engine.scene.Count(o => o.name == name);
 	protected static string[] Errors => Engine.log.Where(l => l.StartsWith("Error:")).ToArray();
+	protected static NetworkManager GM => Obj("GameManager").GetComponent<NetworkManager>();
+	protected static PlayerScript Fighter(int n) => Obj("player" + n).GetComponent<PlayerScript>();
+	protected static float GroundAngle => Obj("ground").transform.rotation.eulerAngles.z;
+
+	/// <summary>From the menu: the humans press O, player 1 presses A, and the countdown runs out.</summary>
+	protected static void StartMatch(int humans, bool tournament = false)
+	{
+		Boot("Game");
+		Lines("frames 2");
+		if (tournament) Lines("axis 1 LS_Y 1", "frames 1", "axis 1 LS_Y 0", "frames 1");
+		for (int n = 1; n <= humans; n++) Lines("press " + n + " O");
+		Lines("frames 1");
+		for (int n = 1; n <= humans; n++) Lines("release " + n + " O");
+		Lines("press 1 A", "frames 1", "release 1 A", "frames 215");
+	}
+
+	/// <summary>The hitter rolls into the victim, and the victim drops into the death box.</summary>
+	protected static void KnockOut(int victim, int hitter)
+	{
+		Lines("press " + hitter + " U", "frames 1", "release " + hitter + " U");
+		Lines("touch player" + victim + " player" + hitter, "touch player" + victim + " DeathBox", "frames 1");
+	}
 }
