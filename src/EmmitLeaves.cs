@@ -7,7 +7,7 @@ public class EmmitLeaves : MonoBehaviour {
 	public GameObject leaf;
 
 	public void Start () {
-
+		makeLeaf ();
 	}
 
 	public void makeLeaf () {
