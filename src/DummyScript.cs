@@ -528,8 +528,12 @@ public class DummyScript : MonoBehaviour
 		p4 = GameObject.FindGameObjectWithTag("player4");
 		if (randomTarget == 1.0)
 		{
-			// A slot is retried after 0.3 s if it is already targeted, missing, or this fighter's
-			// own tag.
+			// A slot not yet targeted becomes the target; it is retried after 0.3 s if it is
+			// already targeted, missing, or this fighter's own tag.
+			if (!targetedP1)
+			{
+				targetPlayer = p1;
+			}
 			if (!targetedP1 && ((Object)p1 == (Object)null || p1.gameObject.tag == ((Component)this).gameObject.tag || targetedP1))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
@@ -543,6 +547,10 @@ public class DummyScript : MonoBehaviour
 		}
 		if (randomTarget == 2.0)
 		{
+			if (!targetedP2)
+			{
+				targetPlayer = p2;
+			}
 			if (!targetedP2 && ((Object)p2 == (Object)null || p2.gameObject.tag == ((Component)this).gameObject.tag || targetedP2))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
@@ -556,6 +564,10 @@ public class DummyScript : MonoBehaviour
 		}
 		if (randomTarget == 3.0)
 		{
+			if (!targetedP3)
+			{
+				targetPlayer = p3;
+			}
 			if (!targetedP3 && ((Object)p3 == (Object)null || p3.gameObject.tag == ((Component)this).gameObject.tag || targetedP3))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
@@ -569,6 +581,10 @@ public class DummyScript : MonoBehaviour
 		}
 		if (randomTarget == 4.0)
 		{
+			if (!targetedP4)
+			{
+				targetPlayer = p4;
+			}
 			if (!targetedP4 && ((Object)p4 == (Object)null || p4.gameObject.tag == ((Component)this).gameObject.tag || targetedP4))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
@@ -584,5 +600,6 @@ public class DummyScript : MonoBehaviour
 
 	public virtual void findNewTarget()
 	{
+		((MonoBehaviour)this).StartCoroutine_Auto(findTarget());
 	}
 }
