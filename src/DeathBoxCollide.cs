@@ -59,6 +59,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = col.gameObject.rigidbody.position;
 				pos.x = 1000;
 				col.gameObject.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", col.gameObject.tag);
 			}else{
 				
 				// The player is parked far from the stage for the 1.5 s wait before it reappears
@@ -90,6 +91,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = col.gameObject.rigidbody.position;
 				pos.x = 1000;
 				col.gameObject.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", col.gameObject.tag);
 			}else{
 				
 				col.gameObject.transform.position = new Vector3(1000,1000,1000);
@@ -116,6 +118,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = col.gameObject.rigidbody.position;
 				pos.x = 1000;
 				col.gameObject.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", col.gameObject.tag);
 			}else{
 				
 				col.gameObject.transform.position = new Vector3(1000,1000,1000);
@@ -142,6 +145,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = col.gameObject.rigidbody.position;
 				pos.x = 1000;
 				col.gameObject.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", col.gameObject.tag);
 			}else{
 				
 				col.gameObject.transform.position = new Vector3(1000,1000,1000);
@@ -181,6 +185,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = p1.rigidbody.position;
 				pos.x = 1000;
 				p1.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", p1.tag);
 			}
 			else{
 				p1.transform.position = new Vector3(1000,1000,1000);
@@ -208,6 +213,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = p2.rigidbody.position;
 				pos.x = 1000;
 				p2.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", p2.tag);
 			}else{
 				
 				p2.transform.position = new Vector3(1000,1000,1000);
@@ -235,6 +241,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = p3.rigidbody.position;
 				pos.x = 1000;
 				p3.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", p3.tag);
 			}else{
 				
 				p3.transform.position = new Vector3(1000,1000,1000);
@@ -262,6 +269,7 @@ public class DeathBoxCollide : MonoBehaviour {
 				Vector3 pos = p4.rigidbody.position;
 				pos.x = 1000;
 				p4.rigidbody.position = pos;
+				DeathText.SendMessage("PlayerDied", p4.tag);
 			}else{
 				
 				p4.transform.position = new Vector3(1000,1000,1000);

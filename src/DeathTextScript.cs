@@ -201,9 +201,13 @@ public class DeathTextScript : MonoBehaviour
              = new Vector3(0, 0, 0);
         pressA.transform.localScale
              = new Vector3(0, 0, 0);
-        // The winner is found by the tag "player" plus the current count, so with one player left
-        // this is the object tagged player1; if none is found, reading its name below throws.
-        lastGuy = GameObject.FindGameObjectWithTag("player" + NetworkManager.playerAmount);
+        // The winner is the fighter among player1 to player4 that is not dead.
+        for (int n = 1; n <= 4; n++)
+        {
+            GameObject fighter = GameObject.FindGameObjectWithTag("player" + n);
+            if (!((PlayerScript)fighter.GetComponent(typeof(PlayerScript))).dead)
+                lastGuy = fighter;
+        }
         // Portraits are hidden at once, then after one second only the winner's grows back.
         yield return new WaitForSeconds(1f);
         // Spawned players keep their prefab name plus "(Clone)"; both the plain and "_o" variants
@@ -220,13 +224,14 @@ public class DeathTextScript : MonoBehaviour
         iTween.ScaleTo(pressO, new Vector3(1, 1, 1), 0.5f);
         iTween.ScaleTo(pressA, new Vector3(1, 1, 1), 0.5f);
         ((NetworkManager)GM.GetComponent(typeof(NetworkManager))).shownWinner = true;
+        NetworkManager.GameOver = true;
         goDown = true;
         yield return null;
     }
 
     /// <summary>
-    /// Same as win but the portrait is picked from the given name, and the press-A prompt is
-    /// neither hidden nor shown.
+    /// Same as win but the portrait is picked from the given player tag (player1 is the knight,
+    /// player4 the robot), and the press-A prompt is neither hidden nor shown.
     /// </summary>
     public virtual IEnumerator winSpecific(string player)
     {
@@ -245,17 +250,18 @@ public class DeathTextScript : MonoBehaviour
         lastGuy
              = GameObject.FindGameObjectWithTag("player" + NetworkManager.playerAmount);
         yield return new WaitForSeconds(1f);
-        if (player == "knight")
+        if (player == "player1")
             iTween.ScaleTo(knightPic, new Vector3(1, 1, 1), 0.5f);
-        if (player == "tree")
+        if (player == "player2")
             iTween.ScaleTo(treePic, new Vector3(1, 1, 1), 0.5f);
-        if (player == "mummy")
+        if (player == "player3")
             iTween.ScaleTo(mummyPic, new Vector3(1, 1, 1), 0.5f);
-        if (player == "astro")
+        if (player == "player4")
             iTween.ScaleTo(astroPic, new Vector3(1, 1, 1), 0.5f);
         iTween.ScaleTo(winnerBG, new Vector3(1, 1, 1), 0.5f);
         iTween.ScaleTo(pressO, new Vector3(1, 1, 1), 0.5f);
         ((NetworkManager)GM.GetComponent(typeof(NetworkManager))).shownWinner = true;
+        NetworkManager.GameOver = true;
         goDown = true;
         yield return null;
     }
