@@ -4,6 +4,39 @@ using Xunit;
 public class KnockOutTests : Play
 {
 	[Fact]
+	public void VersusKnockOutPutsTheFighterOutAndMarksTheHitter()
+	{
+		StartMatch(4);
+		KnockOut(2, 1);
+		Assert.Equal(1000, Pos("player2").x);
+		Assert.True(Fighter(2).dead);
+		Assert.Equal(3, NetworkManager.playerAmount);
+		Assert.Equal(0, GM.player1Score);
+		float markerStart = Pos("+1(Clone)").y;
+		Assert.Equal(Pos("player1").y + 2, markerStart, 0.01f);
+		Lines("frames 60");
+		Assert.Equal(markerStart + 2, Pos("+1(Clone)").y, 0.01f);
+		Assert.True(Obj("+1(Clone)").renderer.material.color.a <= 0);
+		Lines("frames 30");
+		Assert.Null(Obj("+1(Clone)"));
+	}
+
+	[Fact]
+	public void TournamentKnockOutScoresAndRespawnsAtTheFightersOwnSpawnPoint()
+	{
+		StartMatch(4, tournament: true);
+		KnockOut(3, 1);
+		Assert.Equal(1, GM.player1Score);
+		Assert.Equal("1", Text("p1ScoreText"));
+		Assert.Equal(new Vector3(1000, 1000, 1000), Pos("player3"));
+		Assert.False(Fighter(3).dead);
+		Lines("frames 96");
+		Assert.Equal(Pos("p3Spawn"), Pos("player3"));
+		Assert.Equal(3, Count("spawnBurst(Clone)"));
+		Assert.Equal(Pos("p3Spawn").y + 1, Pos("spawnBurst(Clone)").y);
+	}
+
+	[Fact]
 	public void VersusKnockOutShowsTheDeathBannerForTwoSeconds()
 	{
 		StartMatch(4);
