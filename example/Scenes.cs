@@ -44,13 +44,20 @@ public static class Scenes
 		camera.AddComponent<ChangeZ>().blackScreen = black;
 	}
 
+	/// <summary>What a fighter is made of besides its script: art, body, animator, punch and woosh sounds.</summary>
+	static GameObject Body(GameObject o)
+	{
+		Shown(o, 1);
+		o.AddComponent<Rigidbody>();
+		o.AddComponent<Animator>();
+		o.AddComponent<AudioSource>();
+		o.AddComponent<AudioSource>();
+		return o;
+	}
+
 	static GameObject Fighter(string name, GameObject pow, GameObject wham, GameObject kaBlam, GameObject plus1)
 	{
-		GameObject f = Art(name);
-		f.AddComponent<Rigidbody>();
-		f.AddComponent<Animator>();
-		f.AddComponent<AudioSource>();
-		f.AddComponent<AudioSource>();
+		GameObject f = Body(Engine.Prefab(name));
 		PlayerScript p = f.AddComponent<PlayerScript>();
 		p.pow = pow; p.wham = wham; p.kaBlam = kaBlam; p.plus1 = plus1;
 		return f;
@@ -190,11 +197,7 @@ public static class Scenes
 		GameObject[] dummies = { Thing("Dummy1", "player1", -2, 1, 0), Thing("Dummy2", "player2", 8, 1, 0) };
 		foreach (GameObject d in dummies)
 		{
-			Shown(d, 1);
-			d.AddComponent<Rigidbody>();
-			d.AddComponent<Animator>();
-			d.AddComponent<AudioSource>();
-			DummyScript s = d.AddComponent<DummyScript>();
+			DummyScript s = Body(d).AddComponent<DummyScript>();
 			s.pow = prefab.pow; s.wham = prefab.wham; s.kaBlam = prefab.kaBlam;
 			s.upKey = KeyCode.I; s.leftKey = KeyCode.J; s.rightKey = KeyCode.L;
 			s.wKey = KeyCode.W; s.aKey = KeyCode.A; s.dKey = KeyCode.D;
@@ -202,12 +205,7 @@ public static class Scenes
 		}
 		dummies[1].GetComponent<DummyScript>().npc = true;
 
-		GameObject tester = Shown(Thing("TestFighter", "player3", 2, 2, -4), 1);
-		tester.AddComponent<Rigidbody>();
-		tester.AddComponent<Animator>();
-		tester.AddComponent<AudioSource>();
-		tester.AddComponent<AudioSource>();
-		PlayerTestScript t = tester.AddComponent<PlayerTestScript>();
+		PlayerTestScript t = Body(Thing("TestFighter", "player3", 2, 2, -4)).AddComponent<PlayerTestScript>();
 		t.pow = prefab.pow; t.wham = prefab.wham; t.kaBlam = prefab.kaBlam;
 		GameObject fighter = (GameObject)Object.Instantiate(nm.RobotChar, new Vector3(4, 2, -4), Quaternion.identity);
 		fighter.name = "Fighter";

@@ -16,7 +16,8 @@ public class SceneryTests : Play
 		Assert.True(leaves.Length >= 2);
 		foreach (GameObject leaf in leaves)
 		{
-			Assert.True(Vector3.Distance(leaf.transform.position, Pos("LeafEmitter")) < 20 * 1.75f);
+			Vector3 offset = leaf.transform.position - Pos("LeafEmitter");
+			Assert.True(new[] { offset.x, offset.y, offset.z }.All(d => d >= -20 && d <= 20));
 			Assert.Equal(new Vector3(-2, -2, -2), leaf.rigidbody.velocity);
 		}
 		Assert.NotEqual(spin, first.transform.rotation);
