@@ -118,6 +118,5 @@ namespace UnityEngine
 	{
 		public static float deltaTime => 1f / 60f;
 		public static int frameCount { get; internal set; }
-		public static float time => (float)(frameCount / 60.0);
 	}
 }

@@ -74,12 +74,8 @@ namespace UnityEngine
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Renderer renderer => gameObject.renderer;
 		public AudioSource audio => gameObject.audio;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
-		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 		internal virtual Component Copy() => (Component)MemberwiseClone();
 	}
 
