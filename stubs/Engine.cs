@@ -162,7 +162,8 @@ namespace UnityEngine
 		internal static void Repeat(MonoBehaviour owner, string method, float time, float rate) =>
 			repeating.Add(new Repeating { owner = owner, method = method, due = Now + time, rate = rate });
 
-		static bool Alive(MonoBehaviour b) => !b.destroyed && !b.gameObject.destroyed && b.gameObject.active && b.enabled;
+		// A destroyed object's components are destroyed with it.
+		static bool Alive(MonoBehaviour b) => !b.destroyed && b.gameObject.active && b.enabled;
 		static bool Due(double due) => Now >= due - 1e-6;
 
 		/// <summary>Both objects' behaviours get OnCollisionEnter (or OnCollisionExit) with the other.</summary>
@@ -181,7 +182,7 @@ namespace UnityEngine
 			pending.Clear();
 			foreach (MonoBehaviour b in starting)
 			{
-				if (b.destroyed || b.gameObject.destroyed) continue;
+				if (b.destroyed) continue;
 				if (!Alive(b)) { pending.Add(b); continue; }
 				b.started = true;
 				live.Add(b);
@@ -190,17 +191,17 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live.ToArray()) if (Alive(b)) Message(b, "FixedUpdate");
 			foreach (MonoBehaviour b in live.ToArray()) if (Alive(b)) Message(b, "Update");
 			foreach (Routine r in routines.ToArray())
-				if (!r.done && !r.owner.destroyed && !r.owner.gameObject.destroyed && Due(r.due)) Step(r);
+				if (!r.done && !r.owner.destroyed && Due(r.due)) Step(r);
 			foreach (Repeating r in repeating.ToArray())
-				if (!r.owner.destroyed && !r.owner.gameObject.destroyed && Due(r.due))
+				if (!r.owner.destroyed && Due(r.due))
 				{
 					r.due += r.rate;
 					Message(r.owner, r.method);
 				}
 			foreach (Object o in doomed.ToArray()) Remove(o);
 			doomed.Clear();
-			routines.RemoveAll(r => r.done || r.owner.destroyed || r.owner.gameObject.destroyed);
-			repeating.RemoveAll(r => r.owner.destroyed || r.owner.gameObject.destroyed);
+			routines.RemoveAll(r => r.done || r.owner.destroyed);
+			repeating.RemoveAll(r => r.owner.destroyed);
 			live.RemoveAll(b => b.destroyed);
 			if (levelToLoad != null)
 			{
