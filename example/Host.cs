@@ -8,15 +8,6 @@ using UnityEngine;
 
 public static class Host
 {
-	static readonly Dictionary<string, int> buttons = new Dictionary<string, int>
-	{
-		["O"] = 96, ["A"] = 97, ["U"] = 99, ["Y"] = 100, ["L1"] = 102, ["R1"] = 103
-	};
-	static readonly Dictionary<string, int> axes = new Dictionary<string, int>
-	{
-		["LS_X"] = 0, ["LS_Y"] = 1, ["RS_X"] = 11, ["RS_Y"] = 14
-	};
-
 	/// <summary>The scripts' static fields as they are when the game is launched.</summary>
 	static readonly Dictionary<FieldInfo, object> launch = typeof(NetworkManager).Assembly.GetTypes()
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -40,8 +31,8 @@ public static class Host
 		{
 			switch (w[0])
 			{
-				case "press": case "release": OuyaSDK.OuyaInput.SetButton(int.Parse(w[1]) - 1, buttons[w[2]], w[0] == "press"); break;
-				case "axis": OuyaSDK.OuyaInput.SetAxis(int.Parse(w[1]) - 1, axes[w[2]], Number(w[3])); break;
+				case "press": case "release": OuyaSDK.OuyaInput.SetButton(int.Parse(w[1]) - 1, Ouya("BUTTON_" + w[2]), w[0] == "press"); break;
+				case "axis": OuyaSDK.OuyaInput.SetAxis(int.Parse(w[1]) - 1, Ouya("AXIS_" + w[2]), Number(w[3])); break;
 				case "key": Input.SetKey(Enum.Parse<KeyCode>(w[1]), w[2] == "down"); break;
 				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame(); break;
 				case "touch": case "part": Engine.Collide(Named(w[1]), Named(w[2]), w[0] == "touch"); break;
@@ -55,6 +46,8 @@ public static class Host
 			Console.WriteLine("bad line: " + line + " (" + e.Message + ")");
 		}
 	}
+
+	static int Ouya(string name) => (int)Enum.Parse<OuyaSDK.KeyEnum>(name);
 
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 

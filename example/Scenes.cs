@@ -65,7 +65,7 @@ public static class Scenes
 
 	static void Game()
 	{
-		GameObject menuCam = Thing("MenuCam", "MenuCam", 0, 5, -15);
+		Thing("MenuCam", "MenuCam", 0, 5, -15);
 		GameObject camera = Thing("Main Camera", "MainCamera", 0, 5, -15);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraScript>();
