@@ -37,11 +37,14 @@ public static class Host
 				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame(); break;
 				case "touch": case "part": Engine.Collide(Named(w[1]), Named(w[2]), w[0] == "touch"); break;
 				case "move": Named(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
+				case "set": Member(w); break;
+				case "get": Console.WriteLine(Convert.ToString(Member(w), CultureInfo.InvariantCulture)); break;
+				case "send": Named(w[1]).SendMessage(w[2]); break;
 				case "show": foreach (GameObject o in Engine.scene.Where(o => o.activeSelf).ToArray()) Console.WriteLine(Describe(o)); break;
 				default: Console.WriteLine("unknown line: " + line); break;
 			}
 		}
-		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is KeyNotFoundException || e is ArgumentException)
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is KeyNotFoundException || e is ArgumentException || e is InvalidCastException)
 		{
 			Console.WriteLine("bad line: " + line + " (" + e.Message + ")");
 		}
@@ -52,6 +55,25 @@ public static class Host
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
 	static GameObject Named(string tagOrName) => Engine.Find(tagOrName) ?? throw new ArgumentException("no object " + tagOrName);
+
+	/// <summary>A public field or property of a script or component on the object, as the inspector
+	/// shows it; "set" first sets it from the line's value.</summary>
+	static object Member(string[] w)
+	{
+		foreach (Component c in Named(w[1]).GetComponents(typeof(Component)))
+		{
+			FieldInfo field = c.GetType().GetField(w[2]);
+			PropertyInfo property = c.GetType().GetProperty(w[2]);
+			if (field == null && property == null) continue;
+			if (w[0] == "set")
+			{
+				object value = Convert.ChangeType(w[3], field?.FieldType ?? property.PropertyType, CultureInfo.InvariantCulture);
+				if (field != null) field.SetValue(c, value); else property.SetValue(c, value);
+			}
+			return field != null ? field.GetValue(c) : property.GetValue(c);
+		}
+		throw new ArgumentException("no field " + w[2] + " on " + w[1]);
+	}
 
 	/// <summary>What the screen would show of an object.</summary>
 	public static string Describe(GameObject o)
