@@ -1,4 +1,4 @@
-// The host's input lines: controller buttons and sticks, keys, frames, collisions, moves, and show.
+// The host's input lines: controller buttons and sticks, keys, frames, collisions, moves, an inspector's set and get, send, and show.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
