@@ -79,9 +79,10 @@ public class FighterTests : Play
 		Assert.Equal(new Vector3(10, 10, -10), Obj("player2").rigidbody.velocity);
 		Assert.Equal(1, Fighter(2).punch.timesPlayed);
 		Assert.Equal("player1", Fighter(2).lastHit);
-		GameObject effect = Engine.scene.Single(o => new[] { "pow(Clone)", "wham(Clone)", "kaBlam(Clone)" }.Contains(o.name));
+		string[] effects = { "pow(Clone)", "wham(Clone)", "kaBlam(Clone)" };
+		GameObject effect = Engine.scene.Single(o => effects.Contains(o.name));
 		Lines("touch player2 player1", "frames 24");
-		Assert.Equal(1, Engine.scene.Count(o => new[] { "pow(Clone)", "wham(Clone)", "kaBlam(Clone)" }.Contains(o.name)));
+		Assert.Equal(1, Engine.scene.Count(o => effects.Contains(o.name)));
 		Assert.True(effect.transform.localScale.x >= 1.5f);
 		Lines("frames 40");
 		Assert.False(effect);
