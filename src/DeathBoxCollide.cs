@@ -169,9 +169,10 @@ public class DeathBoxCollide : MonoBehaviour {
 		p2 = GameObject.FindGameObjectWithTag("player2");
 		p3 = GameObject.FindGameObjectWithTag("player3");
 		p4 = GameObject.FindGameObjectWithTag("player4");
-		// Dropping below y = -7 counts as falling off the stage. The same scoring and removal
-		// steps as in the collision handler follow, using p1Spawn for this player.
-		if (p1.rigidbody.position.y < -7){
+		// Dropping below y = -7 counts as falling off the stage. A player already out stays below
+		// it and is not counted again. The same scoring and removal steps as in the collision
+		// handler follow, using p1Spawn for this player.
+		if (p1.rigidbody.position.y < -7 && !p1.GetComponent<PlayerScript>().dead){
 			NetworkManager.playerAmount -= 1;
 			
 			if(testing)
@@ -199,7 +200,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			}
 		}
 		// Same steps as for player1, using p2Spawn.
-		if (p2.rigidbody.position.y < -7){
+		if (p2.rigidbody.position.y < -7 && !p2.GetComponent<PlayerScript>().dead){
 			NetworkManager.playerAmount -= 1;
 			
 			if(testing)
@@ -227,7 +228,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			}
 		}
 		// Same steps as for player1, using p3Spawn.
-		if (p3.rigidbody.position.y < -7){
+		if (p3.rigidbody.position.y < -7 && !p3.GetComponent<PlayerScript>().dead){
 			NetworkManager.playerAmount -= 1;
 			
 			if(testing)
@@ -255,7 +256,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			}
 		}
 		// Same steps as for player1, using p4Spawn.
-		if (p4.rigidbody.position.y < -7){
+		if (p4.rigidbody.position.y < -7 && !p4.GetComponent<PlayerScript>().dead){
 			NetworkManager.playerAmount -= 1;
 			
 			if(testing)

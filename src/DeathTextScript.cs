@@ -248,7 +248,7 @@ public class DeathTextScript : MonoBehaviour
         pressO.transform.localScale
              = new Vector3(0, 0, 0);
         lastGuy
-             = GameObject.FindGameObjectWithTag("player" + NetworkManager.playerAmount);
+             = GameObject.FindGameObjectWithTag(player);
         yield return new WaitForSeconds(1f);
         if (player == "player1")
             iTween.ScaleTo(knightPic, new Vector3(1, 1, 1), 0.5f);

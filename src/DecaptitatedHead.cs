@@ -13,7 +13,7 @@ public DecaptitatedHead () {
     yield return new WaitForSeconds(delay);
     rigidbody.isKinematic = false;
     rigidbody.AddForce((force * Random.value));
-    // Integer Random.Range(-1,1) returns only -1 or 0, so torque per axis is never positive.
-    rigidbody.AddTorque(new Vector3(Random.Range(-1, 1), Random.Range(-1, 1), Random.Range(-1, 1)));
+    // Float Random.Range(-1,1) spins each axis anywhere from -1 to 1.
+    rigidbody.AddTorque(new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)));
   }
 }

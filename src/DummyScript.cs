@@ -226,6 +226,12 @@ public class DummyScript : MonoBehaviour
 
 	public virtual void Update()
 	{
+		// GM and attackBlur are looked up after Start's first short wait; until then there is
+		// nothing to run.
+		if ((Object)GM == (Object)null)
+		{
+			return;
+		}
 		bool flag = true;
 		if (((NetworkManager)GM.GetComponent(typeof(NetworkManager))).started == flag)
 		{
@@ -260,9 +266,9 @@ public class DummyScript : MonoBehaviour
 				speedAnimTime = 0f;
 				anim.SetFloat("Speed", speedAnimTime);
 			}
-			// A new Roll coroutine starts on every frame the key is held. Each one clears rolling
-			// 0.5 s after it began, so rolling can flicker off while the key is still down.
-			if (Input.GetKey(downArrow))
+			// Holding the key rolls again as soon as a roll ends; a roll still going is not cut
+			// short by a newer one.
+			if (Input.GetKey(downArrow) && !rolling)
 			{
 				((MonoBehaviour)this).StartCoroutine_Auto(Roll());
 			}
@@ -344,13 +350,13 @@ public class DummyScript : MonoBehaviour
 			anim.SetFloat("Speed", speedAnimTime);
 			anim.SetFloat("Direction", 0f);
 			// Beyond 80 units a new target is requested. Within 5 units the fighter starts a roll,
-			// and this repeats every frame while in range.
+			// and another as soon as it ends while in range.
 			float distance = Vector3.Distance(((Component)this).rigidbody.position, targetPlayer.rigidbody.position);
 			if ((double)distance > 80.0)
 			{
 				findNewTarget();
 			}
-			if ((double)distance < 5.0)
+			if ((double)distance < 5.0 && !rolling)
 			{
 				Debug.Log((object)"KILL TEH TARGET!!");
 				((MonoBehaviour)this).StartCoroutine_Auto(Roll());
@@ -528,16 +534,16 @@ public class DummyScript : MonoBehaviour
 		p4 = GameObject.FindGameObjectWithTag("player4");
 		if (randomTarget == 1.0)
 		{
-			// A slot not yet targeted becomes the target; it is retried after 0.3 s if it is
-			// already targeted, missing, or this fighter's own tag.
-			if (!targetedP1)
-			{
-				targetPlayer = p1;
-			}
+			// A slot is retried after 0.3 s if it is already targeted, missing, or this fighter's
+			// own tag; any other becomes the target.
 			if (!targetedP1 && ((Object)p1 == (Object)null || p1.gameObject.tag == ((Component)this).gameObject.tag || targetedP1))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
 				findNewTarget();
+			}
+			else if (!targetedP1)
+			{
+				targetPlayer = p1;
 			}
 			if (targetedP1)
 			{
@@ -547,14 +553,14 @@ public class DummyScript : MonoBehaviour
 		}
 		if (randomTarget == 2.0)
 		{
-			if (!targetedP2)
-			{
-				targetPlayer = p2;
-			}
 			if (!targetedP2 && ((Object)p2 == (Object)null || p2.gameObject.tag == ((Component)this).gameObject.tag || targetedP2))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
 				findNewTarget();
+			}
+			else if (!targetedP2)
+			{
+				targetPlayer = p2;
 			}
 			if (targetedP2)
 			{
@@ -564,14 +570,14 @@ public class DummyScript : MonoBehaviour
 		}
 		if (randomTarget == 3.0)
 		{
-			if (!targetedP3)
-			{
-				targetPlayer = p3;
-			}
 			if (!targetedP3 && ((Object)p3 == (Object)null || p3.gameObject.tag == ((Component)this).gameObject.tag || targetedP3))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
 				findNewTarget();
+			}
+			else if (!targetedP3)
+			{
+				targetPlayer = p3;
 			}
 			if (targetedP3)
 			{
@@ -581,14 +587,14 @@ public class DummyScript : MonoBehaviour
 		}
 		if (randomTarget == 4.0)
 		{
-			if (!targetedP4)
-			{
-				targetPlayer = p4;
-			}
 			if (!targetedP4 && ((Object)p4 == (Object)null || p4.gameObject.tag == ((Component)this).gameObject.tag || targetedP4))
 			{
 				yield return (object)new WaitForSeconds(0.3f);
 				findNewTarget();
+			}
+			else if (!targetedP4)
+			{
+				targetPlayer = p4;
 			}
 			if (targetedP4)
 			{

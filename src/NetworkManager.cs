@@ -10,6 +10,8 @@ public class NetworkManager : MonoBehaviour {
 	public KeyCode upKey;
 	public bool downPressed = false;
 	public bool upPressed = false;
+	public bool oPressed = false;
+	public bool yPressed = false;
 	public double selected = 0;
 	
 	public double p1selected = 0;
@@ -323,22 +325,25 @@ public class NetworkManager : MonoBehaviour {
 		// Index 0 opens versus setup. Index 1 opens the same setup with tournamentSetup also set,
 		// which changes which start branch runs.
 		if (selected == 0)
-		{if (pressed_O||Input.GetKeyDown(KeyCode.Space))
+		{if ((pressed_O&&!oPressed)||Input.GetKeyDown(KeyCode.Space))
 		 {if (!inGame && !atHTP && !versusSetup && !tournamentSetup){versusSetup = true;}}
 		}
 		
 		if (selected == 1)
-		{if (pressed_O||Input.GetKeyDown(KeyCode.Space))
+		{if ((pressed_O&&!oPressed)||Input.GetKeyDown(KeyCode.Space))
 		 {if (!inGame && !atHTP && !versusSetup && !tournamentSetup){versusSetup = true; tournamentSetup = true;}}
 		}
 		
 		// Index 2 lights the survival and how-to-play buttons together, and O here opens the
 		// how-to-play view.
 		if(selected == 2)
-		{if (pressed_O||Input.GetKeyDown(KeyCode.Space))
+		{if ((pressed_O&&!oPressed)||Input.GetKeyDown(KeyCode.Space))
 		 {if (!inGame && !versusSetup && !tournamentSetup)
 		  {atHTP = true;}}
 		 }
+		// O counts above only on the frame it goes down, so the O that quits a paused match does not
+		// reopen setup while it is still held.
+		oPressed = pressed_O;
 		
 		if (atHTP)
 		{
@@ -510,6 +515,7 @@ public class NetworkManager : MonoBehaviour {
 			 {
 				playersToSpawn -= 1;
 				p1Chosen = false;
+				yPressed = true;
 				knightHolder.SendMessage("UnSelect");
 				((TextMesh) pressOp1.GetComponent(typeof(TextMesh))).text = "Press O";
 				Op1.transform.localScale = new Vector3(0.09f,0.09f,0.09f);
@@ -587,11 +593,13 @@ public class NetworkManager : MonoBehaviour {
 		
 		///////////////////////////////////
 
-		if (pressed_Y || pressed_TRI){ if (!p1Chosen&&!inGame) {versusSetup = false; tournamentSetup = false;
+		// Going back takes a new press of Y, and not the one that just unreadied player 1.
+		if ((pressed_Y || pressed_TRI) && !yPressed){ if (!p1Chosen&&!inGame) {versusSetup = false; tournamentSetup = false;
 			iTween.MoveTo(MainCamera,GameObject.FindGameObjectWithTag("MenuCam").transform.position,0.8f);
 			iTween.RotateTo(MainCamera,new Vector3(0,0,0),0.8f);
 		}
 		}
+		yPressed = pressed_Y || pressed_TRI;
 		
 		// A match starts only when player 1 is ready. tournamentSetup picks between this branch
 		// and the next, so only one of them runs.
@@ -770,10 +778,10 @@ public class NetworkManager : MonoBehaviour {
 				var ninja = Instantiate(character, P2spawn.transform.position, Quaternion.identity) as GameObject;
 				ninja.tag = "player2";
 				playerAmount += 1;
-				// A slot becomes a computer player when fewer humans readied up than its number.
-				// For example, with playersToSpawn 2, player3 and player4 get npc set, and player1
+				// A slot becomes a computer player when its controller did not ready up. For
+				// example, with players 1 and 3 ready, player2 and player4 get npc set, and player1
 				// never does.
-				if (!(playersToSpawn >= 2))
+				if (!p2Chosen)
 				{
 					((PlayerScript)ninja.GetComponent(typeof(PlayerScript))).npc = true;
 				}
@@ -784,7 +792,7 @@ public class NetworkManager : MonoBehaviour {
 				spawning = true;
 				var ninja = Instantiate(character, P3spawn.transform.position, Quaternion.identity) as GameObject;
 				ninja.tag = "player3";
-				if (!(playersToSpawn >= 3))
+				if (!p3Chosen)
 				{
 					((PlayerScript)ninja.GetComponent(typeof(PlayerScript))).npc = true;
 				}
@@ -796,7 +804,7 @@ public class NetworkManager : MonoBehaviour {
 			var ninja = Instantiate(character, P4spawn.transform.position, Quaternion.identity) as GameObject;
 			ninja.tag = "player4";
 			playerAmount += 1;
-			if (!(playersToSpawn >= 4))
+			if (!p4Chosen)
 			{
 				((PlayerScript)ninja.GetComponent(typeof(PlayerScript))).npc = true;
 			}
@@ -847,13 +855,16 @@ public class NetworkManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Adds one to timePlayed and then asks timeLoop to schedule the next tick a second later. This
-	/// gives one count per second while the match runs.
+	/// gives one count per second while the match runs. A tick that finds timePlayed changed by
+	/// another (a chain started again within the second) ends its own chain.
 	/// </summary>
 	public IEnumerator timeUp()
 	{
 		timePlayed += 1;
+		double tick = timePlayed;
 		yield return new WaitForSeconds(1);
-		timeLoop();
+		if (tick == timePlayed)
+			timeLoop();
 	}
 	
 	/// <summary>

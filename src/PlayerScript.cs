@@ -65,6 +65,7 @@ public class PlayerScript : MonoBehaviour
  	public  bool targetedP3 =  false;
  	public  bool targetedP4 =  false;
  	public  GameObject plus1;
+ 	public  float lastDistance2;
 
  	public PlayerScript()
  	{
@@ -133,8 +134,8 @@ public class PlayerScript : MonoBehaviour
 
  	public virtual IEnumerator Roll()
  	{
-		// A roll lasts 0.5 s. Calling Roll again while rolling starts a second timer, and the
-		// earlier timer can end the roll early.
+		// A roll lasts 0.5 s. Calling Roll again while rolling would start a second timer, and the
+		// earlier timer would end the roll early, so Update starts one only when not rolling.
 		anim.SetBool("Roll", true);
 		rolling = true;
 		yield return new WaitForSeconds((float)0.5f);
@@ -160,6 +161,13 @@ public class PlayerScript : MonoBehaviour
  	public virtual void Update()
  	{
  		bool mr =  true;
+		// spawnPoint, attackBlur and GM are looked up after Start's first short wait; until then
+		// there is nothing to run.
+		if ((GameObject)GM == (GameObject)null)
+		{
+			return;
+		}
+
 		// Until the match starts, the fighter is held at its spawn point with no velocity.
 		if (!on)
 		{
@@ -242,7 +250,7 @@ public class PlayerScript : MonoBehaviour
 				}
 
 				// Within 5 units of the target, the fighter starts a roll, which is its attack.
-				if (!(distance2 >= 5))
+				if (!(distance2 >= 5) && !rolling)
 				{
 					Debug.Log(message:"KILL TEH TARGET!!");
 					StartCoroutine(Roll());
@@ -275,11 +283,13 @@ public class PlayerScript : MonoBehaviour
 
 				}
 
-				// The fighter retargets when its target is dead or more than 20 units away.
-				if (((PlayerScript)targetPlayer.GetComponent(type:typeof(PlayerScript))).dead == mr || (GameObject)targetPlayer == (GameObject)null || !(distance2 <= 20))
+				// The fighter retargets when its target is missing or dead, or once when it moves more
+				// than 20 units away; a new target that is as far is then chased.
+				if ((GameObject)targetPlayer == (GameObject)null || ((PlayerScript)targetPlayer.GetComponent(type:typeof(PlayerScript))).dead == mr || (!(distance2 <= 20) && lastDistance2 <= 20))
 				{
 					findNewTarget();
 				}
+				lastDistance2 = distance2;
 
 				// Once all four slots are flagged, the flags are cleared and the choice starts
 				// over.
@@ -372,7 +382,7 @@ public class PlayerScript : MonoBehaviour
 					anim.SetFloat("Speed", speedAnimTime);
 				}
 
-				if (pressed_U || pressed_SQ)
+				if ((pressed_U || pressed_SQ) && !rolling)
 				{
 					StartCoroutine(Roll());
 				}
@@ -581,12 +591,16 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP1)
 			{
-				targetPlayer = p1;
-				// An empty slot or this fighter's own slot is retried after 0.3 s.
+				// An empty slot or this fighter's own slot is retried after 0.3 s; any other becomes the
+				// target.
 				if ((GameObject)p1 == (GameObject)null || p1.gameObject.tag == gameObject.tag || targetedP1)
 				{
 					yield return new WaitForSeconds((float)0.3f);
 					findNewTarget();
+				}
+				else
+				{
+					targetPlayer = p1;
 				}
 
 			}
@@ -604,11 +618,14 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP2)
 			{
-				targetPlayer = p2;
 				if ((GameObject)p2 == (GameObject)null || p2.gameObject.tag == gameObject.tag || targetedP2)
 				{
 					yield return new WaitForSeconds((float)0.3f);
 					findNewTarget();
+				}
+				else
+				{
+					targetPlayer = p2;
 				}
 
 			}
@@ -625,11 +642,14 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP3)
 			{
-				targetPlayer = p3;
 				if ((GameObject)p3 == (GameObject)null || p3.gameObject.tag == gameObject.tag || targetedP3)
 				{
 					yield return new WaitForSeconds((float)0.3f);
 					findNewTarget();
+				}
+				else
+				{
+					targetPlayer = p3;
 				}
 
 			}
@@ -646,11 +666,14 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP4)
 			{
-				targetPlayer = p4;
 				if ((GameObject)p4 == (GameObject)null || p4.gameObject.tag == gameObject.tag || targetedP4)
 				{
 					yield return new WaitForSeconds((float)0.3f);
 					findNewTarget();
+				}
+				else
+				{
+					targetPlayer = p4;
 				}
 
 			}

@@ -101,6 +101,11 @@ woosh = (AudioSource)sources[1];
 
 public virtual void Update(){
 
+// GM and attackBlur are looked up after Start's first short wait; until then there is
+// nothing to run.
+if(GM == null)
+  return;
+
 // Once the manager reports started, on is set and never cleared here.
 if(((NetworkManager)GM.GetComponent(typeof(NetworkManager))).started == true)
   on = true;
@@ -140,8 +145,8 @@ v = v * -1;
 
 
 
-// A new Roll coroutine starts every frame the button is held, so several can overlap.
-if(pressed_U || pressed_SQ)
+// Holding the button rolls again as soon as a roll ends; rolls do not overlap.
+if((pressed_U || pressed_SQ) && !rolling)
   StartCoroutine(Roll());
 
 

@@ -27,6 +27,7 @@ public class FighterTests : Play
 	public void HumanFighterTurnsWalksRollsDodgesAndSprints()
 	{
 		StartMatch(1);
+		Assert.DoesNotContain(Errors, e => e.Contains("PlayerScript.Update"));
 		Vector3 start = Pos("player1");
 		Lines("axis 1 LS_X 0.4", "frames 5");
 		Assert.Equal(start, Pos("player1"));
@@ -68,6 +69,13 @@ public class FighterTests : Play
 		Assert.True(Vector3.Distance(npc.transform.position, target.transform.position) < 5 + 0.3f);
 		Lines("move " + target.tag + " 0 0 100", "frames 30");
 		Assert.NotEqual(target, npc.targetPlayer);
+		// With every other fighter over 20 away, it picks once and then chases that one.
+		Lines("move player2 0 2 28", "frames 2");
+		target = npc.targetPlayer;
+		before = Vector3.Distance(npc.transform.position, target.transform.position);
+		Lines("frames 10");
+		Assert.Equal(target, npc.targetPlayer);
+		Assert.True(Vector3.Distance(npc.transform.position, target.transform.position) < before);
 	}
 
 	[Fact]
@@ -99,6 +107,7 @@ public class FighterTests : Play
 		Assert.Equal(start.x + 3, Pos("Dummy1").x, 0.01f);
 		Lines("key Space down", "frames 1", "key Space up");
 		Assert.True(Obj("Dummy1").GetComponent<DummyScript>().rolling);
+		Assert.DoesNotContain(Errors, e => e.Contains("DummyScript.Update"));
 		Lines("touch Dummy2 Dummy1");
 		Assert.Equal(new Vector3(7, 9, 7), Obj("Dummy2").rigidbody.velocity);
 	}

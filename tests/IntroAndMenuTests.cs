@@ -75,6 +75,9 @@ public class IntroAndMenuTests : Play
 		Assert.Equal("Press O", Text("pressOp2"));
 		Assert.Equal(new Vector3(0.09f, 0.09f, 0.09f), Scale("Op2"));
 		Assert.True(NetworkManager.versusSetup);
+		Lines("press 1 Y", "frames 3", "release 1 Y", "frames 1");
+		Assert.Equal("Press O", Text("pressOp1"));
+		Assert.True(NetworkManager.versusSetup);
 		Lines("press 1 Y", "frames 1", "release 1 Y", "frames 60");
 		Assert.False(NetworkManager.versusSetup);
 		Assert.Equal(0, NetworkManager.playersToSpawn);

@@ -81,6 +81,7 @@ public class KnockOutTests : Play
 		Lines("frames 120");
 		Assert.Equal(3, GM.player3Score);
 		Assert.Equal(new Vector3(1, 1, 1), Scale("mummyPic"));
+		Assert.Equal(Obj("player3"), Obj("DeathText").GetComponent<DeathTextScript>().lastGuy);
 		Assert.Equal(Vector3.zero, Scale("knightPic"));
 		Assert.True(NetworkManager.GameOver);
 	}

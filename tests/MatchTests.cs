@@ -8,12 +8,13 @@ public class MatchTests : Play
 	public void VersusStartSpawnsFourFightersAndCountsDown()
 	{
 		Boot("Game");
-		Lines("frames 1", "press 1 O", "frames 1", "release 1 O", "key S down", "frames 1", "key S up");
+		Lines("frames 1", "press 1 O", "press 3 O", "frames 1", "release 1 O", "release 3 O", "key S down", "frames 1", "key S up");
 		Assert.True(NetworkManager.inGame);
 		Assert.True(Obj("ground").GetComponent<RotateGround>().started);
 		Assert.Equal(new[] { "child_knight(Clone)", "child_tree(Clone)", "child_mummy(Clone)", "child_astro(Clone)" },
 			new[] { 1, 2, 3, 4 }.Select(n => Obj("player" + n).name));
-		Assert.Equal(new[] { false, true, true, true }, new[] { 1, 2, 3, 4 }.Select(n => Fighter(n).npc));
+		// Players 1 and 3 readied: slot 3 is controller 3's, slots 2 and 4 are computer fighters.
+		Assert.Equal(new[] { false, true, false, true }, new[] { 1, 2, 3, 4 }.Select(n => Fighter(n).npc));
 		Assert.Equal(1, GM.timePlayed);
 		Lines("frames 30");
 		Assert.NotNull(Obj("3(Clone)"));

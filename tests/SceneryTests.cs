@@ -57,7 +57,7 @@ public class SceneryTests : Play
 		Lines("frames 1");
 		Assert.False(head.isKinematic);
 		Assert.True(head.addedForce.y > 0 && head.addedForce.y <= 200);
-		Assert.True(new[] { head.addedTorque.x, head.addedTorque.y, head.addedTorque.z }.All(t => t == -1 || t == 0));
+		Assert.True(new[] { head.addedTorque.x, head.addedTorque.y, head.addedTorque.z }.All(t => t >= -1 && t <= 1));
 	}
 
 	[Fact]
