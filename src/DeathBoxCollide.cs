@@ -44,10 +44,10 @@ public class DeathBoxCollide : MonoBehaviour {
 			// is skipped.
 			if(testing)
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(col.gameObject.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
 				// lastHit is used as a tag here. It must match the tag of an object in the scene
-				// that has a PlayerScript, because the lookup result is used without a null check.
+				// that has a PlayerScript; a player that nobody hit has none and scores nobody.
 				GameObject.FindGameObjectWithTag(col.gameObject.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
 			if(!GM.GetComponent<NetworkManager>().tournamentMode){
@@ -82,7 +82,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(col.gameObject.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(col.gameObject.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
@@ -109,7 +109,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(col.gameObject.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(col.gameObject.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
@@ -136,7 +136,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(col.gameObject.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", col.gameObject.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(col.gameObject.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
@@ -177,7 +177,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", p1.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(p1.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", p1.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(p1.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
@@ -205,7 +205,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", p2.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(p2.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", p2.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(p2.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
@@ -233,7 +233,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", p3.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(p3.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", p3.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(p3.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}
@@ -261,7 +261,7 @@ public class DeathBoxCollide : MonoBehaviour {
 			
 			if(testing)
 				GM.SendMessage("ScoreFor", p4.GetComponent<PlayerScript>().lastHit);
-			else{
+			else if(p4.GetComponent<PlayerScript>().lastHit != ""){
 				GM.SendMessage("ScoreFor", p4.GetComponent<PlayerScript>().lastHit);
 				GameObject.FindGameObjectWithTag(p4.GetComponent<PlayerScript>().lastHit).GetComponent<PlayerScript>().plusScore();
 			}

@@ -19,6 +19,10 @@ public class KnockOutTests : Play
 		Assert.True(Obj("+1(Clone)").renderer.material.color.a <= 0);
 		Lines("frames 30");
 		Assert.Null(Obj("+1(Clone)"));
+		// A fighter that drops in with nobody's hit on it is out too, and nobody scores.
+		Lines("touch player3 DeathBox", "frames 1");
+		Assert.True(Fighter(3).dead);
+		Assert.Equal(1000, Pos("player3").x);
 	}
 
 	[Fact]
