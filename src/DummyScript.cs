@@ -266,9 +266,9 @@ public class DummyScript : MonoBehaviour
 				speedAnimTime = 0f;
 				anim.SetFloat("Speed", speedAnimTime);
 			}
-			// Holding the key rolls again as soon as a roll ends; a roll still going is not cut
-			// short by a newer one.
-			if (Input.GetKey(downArrow) && !rolling)
+			// A Roll is asked for on every frame the key is held; one starts only when the last has
+			// ended, so holding the key rolls again as soon as a roll ends.
+			if (Input.GetKey(downArrow))
 			{
 				((MonoBehaviour)this).StartCoroutine_Auto(Roll());
 			}
@@ -350,13 +350,13 @@ public class DummyScript : MonoBehaviour
 			anim.SetFloat("Speed", speedAnimTime);
 			anim.SetFloat("Direction", 0f);
 			// Beyond 80 units a new target is requested. Within 5 units the fighter starts a roll,
-			// and another as soon as it ends while in range.
+			// and this repeats every frame while in range.
 			float distance = Vector3.Distance(((Component)this).rigidbody.position, targetPlayer.rigidbody.position);
 			if ((double)distance > 80.0)
 			{
 				findNewTarget();
 			}
-			if ((double)distance < 5.0 && !rolling)
+			if ((double)distance < 5.0)
 			{
 				Debug.Log((object)"KILL TEH TARGET!!");
 				((MonoBehaviour)this).StartCoroutine_Auto(Roll());
@@ -390,6 +390,11 @@ public class DummyScript : MonoBehaviour
 
 	public virtual IEnumerator Roll()
 	{
+		// A call while rolling does nothing, so an older roll's timer never cuts a newer one short.
+		if (rolling)
+		{
+			yield break;
+		}
 		anim.SetBool("Roll", true);
 		rolling = true;
 		yield return (object)new WaitForSeconds(0.5f);

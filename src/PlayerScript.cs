@@ -134,8 +134,12 @@ public class PlayerScript : MonoBehaviour
 
  	public virtual IEnumerator Roll()
  	{
-		// A roll lasts 0.5 s. Calling Roll again while rolling would start a second timer, and the
-		// earlier timer would end the roll early, so Update starts one only when not rolling.
+		// A roll lasts 0.5 s. A call while rolling does nothing, so an older roll's timer never
+		// ends a newer one early.
+		if (rolling)
+		{
+			yield break;
+		}
 		anim.SetBool("Roll", true);
 		rolling = true;
 		yield return new WaitForSeconds((float)0.5f);
@@ -250,7 +254,7 @@ public class PlayerScript : MonoBehaviour
 				}
 
 				// Within 5 units of the target, the fighter starts a roll, which is its attack.
-				if (!(distance2 >= 5) && !rolling)
+				if (!(distance2 >= 5))
 				{
 					Debug.Log(message:"KILL TEH TARGET!!");
 					StartCoroutine(Roll());
@@ -382,7 +386,7 @@ public class PlayerScript : MonoBehaviour
 					anim.SetFloat("Speed", speedAnimTime);
 				}
 
-				if ((pressed_U || pressed_SQ) && !rolling)
+				if (pressed_U || pressed_SQ)
 				{
 					StartCoroutine(Roll());
 				}

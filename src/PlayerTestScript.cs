@@ -145,8 +145,8 @@ v = v * -1;
 
 
 
-// Holding the button rolls again as soon as a roll ends; rolls do not overlap.
-if((pressed_U || pressed_SQ) && !rolling)
+// A Roll is asked for every frame the button is held; Roll starts one only when the last has ended.
+if(pressed_U || pressed_SQ)
   StartCoroutine(Roll());
 
 
@@ -208,6 +208,9 @@ speedAnimTime = 1.7f;
 
 public virtual IEnumerator Roll()
 {
+  // A call while rolling does nothing, so rolls do not overlap.
+  if(rolling)
+    yield break;
   anim.SetBool("Roll", true);
   rolling = true;
   yield return new WaitForSeconds (0.5f);
