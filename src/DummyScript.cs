@@ -149,7 +149,7 @@ public class DummyScript : MonoBehaviour
 	{
 		speed = 5.0;
 		rotationSpeed = 200.0;
-		walkSpeed = 0.20000000298023224;
+		walkSpeed = 0.2f;
 		max = 1.6f;
 		// The animation speed starts at max, which is 1.6.
 		speedAnimTime = max;
@@ -160,24 +160,24 @@ public class DummyScript : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		Physics.minPenetrationForPenalty = 0.001f;
-		anim = (Animator)((Component)this).gameObject.GetComponent(typeof(Animator));
+		anim = (Animator)gameObject.GetComponent(typeof(Animator));
 		MainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 		World = GameObject.FindGameObjectWithTag("ground");
 		// The tag lookups and the blur setup run only after this first short wait.
-		yield return (object)new WaitForSeconds(0.001f);
-		if (((Component)this).gameObject.tag == "player1")
+		yield return new WaitForSeconds(0.001f);
+		if (gameObject.tag == "player1")
 		{
 			attackBlur = GameObject.FindGameObjectWithTag("p1Blur");
 		}
-		if (((Component)this).gameObject.tag == "player2")
+		if (gameObject.tag == "player2")
 		{
 			attackBlur = GameObject.FindGameObjectWithTag("p2Blur");
 		}
-		if (((Component)this).gameObject.tag == "player3")
+		if (gameObject.tag == "player3")
 		{
 			attackBlur = GameObject.FindGameObjectWithTag("p3Blur");
 		}
-		if (((Component)this).gameObject.tag == "player4")
+		if (gameObject.tag == "player4")
 		{
 			attackBlur = GameObject.FindGameObjectWithTag("p4Blur");
 		}
@@ -187,26 +187,26 @@ public class DummyScript : MonoBehaviour
 		Color blurColor = attackBlur.renderer.material.color;
 		blurColor.a = 0f;
 		attackBlur.renderer.material.color = blurColor;
-		Component[] audioSources = ((Component)this).GetComponents(typeof(AudioSource));
+		Component[] audioSources = GetComponents(typeof(AudioSource));
 		// The first AudioSource on the object is used as the punch sound, so at least one must
 		// exist.
 		punch = (AudioSource)audioSources[0];
 		// player2 gets no mapping here and keeps the serialized arrow keys.
-		if (((Component)this).gameObject.tag == "player1")
+		if (gameObject.tag == "player1")
 		{
 			upArrow = upKey;
 			downArrow = KeyCode.Space;
 			rightArrow = rightKey;
 			leftArrow = leftKey;
 		}
-		if (((Component)this).gameObject.tag == "player4")
+		if (gameObject.tag == "player4")
 		{
 			upArrow = wKey;
 			downArrow = KeyCode.LeftShift;
 			rightArrow = dKey;
 			leftArrow = aKey;
 		}
-		if (((Component)this).gameObject.tag == "player3")
+		if (gameObject.tag == "player3")
 		{
 			upArrow = tKey;
 			downArrow = gKey;
@@ -215,12 +215,12 @@ public class DummyScript : MonoBehaviour
 		}
 		if (npc)
 		{
-			((MonoBehaviour)this).StartCoroutine_Auto(findTarget());
-			Debug.Log((object)"finding target");
+			StartCoroutine(findTarget());
+			Debug.Log("finding target");
 		}
 		// Computer movement waits 3 s unless Update sees the NetworkManager already started and
 		// turns it on sooner.
-		yield return (object)new WaitForSeconds(3f);
+		yield return new WaitForSeconds(3f);
 		on = true;
 	}
 
@@ -228,12 +228,11 @@ public class DummyScript : MonoBehaviour
 	{
 		// GM and attackBlur are looked up after Start's first short wait; until then there is
 		// nothing to run.
-		if ((Object)GM == (Object)null)
+		if (GM == null)
 		{
 			return;
 		}
-		bool flag = true;
-		if (((NetworkManager)GM.GetComponent(typeof(NetworkManager))).started == flag)
+		if (((NetworkManager)GM.GetComponent(typeof(NetworkManager))).started)
 		{
 			on = true;
 		}
@@ -242,23 +241,23 @@ public class DummyScript : MonoBehaviour
 			// v is negated on every frame, so if nothing else writes it, its sign alternates
 			// between frames.
 			v *= -1f;
-			speed = (double)v * walkSpeed;
+			speed = v * walkSpeed;
 			if (Input.GetKey(upArrow))
 			{
-				((Component)this).rigidbody.MovePosition(((Component)this).rigidbody.position + ((Component)this).transform.forward * 0.3f);
+				rigidbody.MovePosition(rigidbody.position + transform.forward * 0.3f);
 				anim.SetFloat("Speed", 1f);
 				anim.SetFloat("Direction", 0f);
 			}
-			((Component)this).rigidbody.rotation = Quaternion.Euler(new Vector3(0f, tehAngle, 0f));
+			rigidbody.rotation = Quaternion.Euler(new Vector3(0f, tehAngle, 0f));
 			if (Input.GetKey(rightArrow))
 			{
-				((Component)this).rigidbody.rotation = Quaternion.Euler(new Vector3(0f, tehAngle, 0f));
+				rigidbody.rotation = Quaternion.Euler(new Vector3(0f, tehAngle, 0f));
 				tehAngle += 6f;
-				Debug.Log((object)"derp");
+				Debug.Log("derp");
 			}
 			if (Input.GetKey(leftArrow))
 			{
-				((Component)this).rigidbody.rotation = Quaternion.Euler(new Vector3(0f, tehAngle, 0f));
+				rigidbody.rotation = Quaternion.Euler(new Vector3(0f, tehAngle, 0f));
 				tehAngle -= 6f;
 			}
 			if (!Input.GetKey(upArrow))
@@ -270,7 +269,7 @@ public class DummyScript : MonoBehaviour
 			// ended, so holding the key rolls again as soon as a roll ends.
 			if (Input.GetKey(downArrow))
 			{
-				((MonoBehaviour)this).StartCoroutine_Auto(Roll());
+				StartCoroutine(Roll());
 			}
 			if (rolling)
 			{
@@ -280,7 +279,7 @@ public class DummyScript : MonoBehaviour
 				Color blurColor = attackBlur.renderer.material.color;
 				blurColor.a = alpha;
 				attackBlur.renderer.material.color = blurColor;
-				((Component)this).rigidbody.MovePosition(((Component)this).rigidbody.position + ((Component)this).transform.forward * (float)(walkSpeed / 3.0));
+				rigidbody.MovePosition(rigidbody.position + transform.forward * (float)(walkSpeed / 3.0));
 			}
 			else
 			{
@@ -293,19 +292,19 @@ public class DummyScript : MonoBehaviour
 			}
 			if (DX < 0f && !dPressed)
 			{
-				((MonoBehaviour)this).StartCoroutine_Auto(Dodge(new Vector3(10f, ((Component)this).rigidbody.velocity.y, 0f)));
+				StartCoroutine(Dodge(new Vector3(10f, rigidbody.velocity.y, 0f)));
 				dPressed = true;
 			}
-			if ((double)h2 > 0.9 || (double)v2 > 0.9 || (double)v2 < -0.9 || !((double)h2 >= -0.9))
+			if (h2 > 0.9 || v2 > 0.9 || v2 < -0.9 || !(h2 >= -0.9))
 			{
-				((MonoBehaviour)this).StartCoroutine_Auto(Dodge(new Vector3(h2 * 10f, ((Component)this).rigidbody.velocity.y, v2 * -10f)));
+				StartCoroutine(Dodge(new Vector3(h2 * 10f, rigidbody.velocity.y, v2 * -10f)));
 			}
 			if ((pressed_R1 || pressed_L1) && !rolling)
 			{
 				// Eases walkSpeed a third of the way toward 0.33 each frame, so 0.25 becomes about
 				// 0.277 on the first frame. This only happens while not rolling, so the speed
 				// holds steady during a roll.
-				walkSpeed += (0.33000001311302185 - walkSpeed) / 3.0;
+				walkSpeed += (0.33f - walkSpeed) / 3.0;
 				speedAnimTime = 5f;
 			}
 			if (!pressed_R1 && !pressed_L1 && !rolling)
@@ -320,46 +319,46 @@ public class DummyScript : MonoBehaviour
 		{
 			// Below a height of -7.5 the fighter stops turning toward its target and counts as
 			// dead.
-			if (!((double)((Component)this).rigidbody.position.y <= -7.5))
+			if (!(rigidbody.position.y <= -7.5))
 			{
-				((Component)this).transform.LookAt(targetPlayer.transform);
+				transform.LookAt(targetPlayer.transform);
 			}
-			if ((double)((Component)this).rigidbody.position.y < -7.5)
+			if (rigidbody.position.y < -7.5)
 			{
 				dead = true;
 			}
 			// Marks this fighter's own slot as targeted every frame, so findTarget always retries
 			// when it rolls its own number.
-			if (((Component)this).gameObject.tag == "player1")
+			if (gameObject.tag == "player1")
 			{
 				targetedP1 = true;
 			}
-			if (((Component)this).gameObject.tag == "player2")
+			if (gameObject.tag == "player2")
 			{
 				targetedP2 = true;
 			}
-			if (((Component)this).gameObject.tag == "player3")
+			if (gameObject.tag == "player3")
 			{
 				targetedP3 = true;
 			}
-			if (((Component)this).gameObject.tag == "player4")
+			if (gameObject.tag == "player4")
 			{
 				targetedP4 = true;
 			}
-			((Component)this).rigidbody.MovePosition(((Component)this).rigidbody.position + ((Component)this).transform.forward * 0.18f);
+			rigidbody.MovePosition(rigidbody.position + transform.forward * 0.18f);
 			anim.SetFloat("Speed", speedAnimTime);
 			anim.SetFloat("Direction", 0f);
 			// Beyond 80 units a new target is requested. Within 5 units the fighter starts a roll,
 			// and this repeats every frame while in range.
-			float distance = Vector3.Distance(((Component)this).rigidbody.position, targetPlayer.rigidbody.position);
-			if ((double)distance > 80.0)
+			float distance = Vector3.Distance(rigidbody.position, targetPlayer.rigidbody.position);
+			if (distance > 80.0)
 			{
 				findNewTarget();
 			}
-			if ((double)distance < 5.0)
+			if (distance < 5.0)
 			{
-				Debug.Log((object)"KILL TEH TARGET!!");
-				((MonoBehaviour)this).StartCoroutine_Auto(Roll());
+				Debug.Log("KILL TEH TARGET!!");
+				StartCoroutine(Roll());
 			}
 			if (rolling)
 			{
@@ -367,7 +366,7 @@ public class DummyScript : MonoBehaviour
 				Color blurColor = attackBlur.renderer.material.color;
 				blurColor.a = alpha;
 				attackBlur.renderer.material.color = blurColor;
-				((Component)this).rigidbody.MovePosition(((Component)this).rigidbody.position + ((Component)this).transform.forward * (float)(walkSpeed / 9.0));
+				rigidbody.MovePosition(rigidbody.position + transform.forward * (float)(walkSpeed / 9.0));
 			}
 			else
 			{
@@ -397,7 +396,7 @@ public class DummyScript : MonoBehaviour
 		}
 		anim.SetBool("Roll", true);
 		rolling = true;
-		yield return (object)new WaitForSeconds(0.5f);
+		yield return new WaitForSeconds(0.5f);
 		anim.SetBool("Roll", false);
 		rolling = false;
 	}
@@ -407,89 +406,88 @@ public class DummyScript : MonoBehaviour
 		// While the 1.2 s cooldown runs, further dodges are dropped entirely rather than queued.
 		if (!dodgeCoolDown)
 		{
-			((Component)this).rigidbody.velocity = new Vector3(dir.x, dir.y, dir.z);
+			rigidbody.velocity = new Vector3(dir.x, dir.y, dir.z);
 			dodgeCoolDown = true;
 			woosh.Play();
-			yield return (object)new WaitForSeconds(1.2f);
+			yield return new WaitForSeconds(1.2f);
 			dodgeCoolDown = false;
 		}
 	}
 
 	public virtual IEnumerator OnCollisionEnter(Collision col)
 	{
-		bool flag = true;
 		// A hit counts only when the other object has a player tag and its DummyScript is rolling.
 		// The cast assumes every player-tagged object carries this component.
-		if ((col.gameObject.tag == "player1" || col.gameObject.tag == "player2" || col.gameObject.tag == "player3" || col.gameObject.tag == "player4") && ((DummyScript)col.gameObject.GetComponent(typeof(DummyScript))).rolling == flag)
+		if ((col.gameObject.tag == "player1" || col.gameObject.tag == "player2" || col.gameObject.tag == "player3" || col.gameObject.tag == "player4") && ((DummyScript)col.gameObject.GetComponent(typeof(DummyScript))).rolling)
 		{
-			((Component)this).audio.pitch = Random.Range(0.8f, 1.2f);
+			audio.pitch = Random.Range(0.8f, 1.2f);
 			punch.Play();
 			// Knockback pushes away from the attacker at a fixed 7 on x and on z, whatever the
 			// distance. When the positions are equal, the push goes positive.
-			if (col.gameObject.rigidbody.position.x > ((Component)this).rigidbody.position.x)
+			if (col.gameObject.rigidbody.position.x > rigidbody.position.x)
 			{
-				Vector3 velocity = ((Component)this).rigidbody.velocity;
+				Vector3 velocity = rigidbody.velocity;
 				velocity.x = -7f;
-				((Component)this).rigidbody.velocity = velocity;
+				rigidbody.velocity = velocity;
 			}
 			else
 			{
-				Vector3 velocity = ((Component)this).rigidbody.velocity;
+				Vector3 velocity = rigidbody.velocity;
 				velocity.x = 7f;
-				((Component)this).rigidbody.velocity = velocity;
+				rigidbody.velocity = velocity;
 			}
-			if (col.gameObject.rigidbody.position.z > ((Component)this).rigidbody.position.z)
+			if (col.gameObject.rigidbody.position.z > rigidbody.position.z)
 			{
-				Vector3 velocity = ((Component)this).rigidbody.velocity;
+				Vector3 velocity = rigidbody.velocity;
 				velocity.z = -7f;
-				((Component)this).rigidbody.velocity = velocity;
+				rigidbody.velocity = velocity;
 			}
 			else
 			{
-				Vector3 velocity = ((Component)this).rigidbody.velocity;
+				Vector3 velocity = rigidbody.velocity;
 				velocity.z = 7f;
-				((Component)this).rigidbody.velocity = velocity;
+				rigidbody.velocity = velocity;
 			}
 			// The 9 upward is set last, so it replaces any vertical velocity the character already
 			// had.
-			Vector3 upVelocity = ((Component)this).rigidbody.velocity;
+			Vector3 upVelocity = rigidbody.velocity;
 			upVelocity.y = 9f;
-			((Component)this).rigidbody.velocity = upVelocity;
+			rigidbody.velocity = upVelocity;
 			lastHitFrom(col.gameObject.tag);
-			((MonoBehaviour)this).StartCoroutine_Auto(resetHitTimer());
+			StartCoroutine(resetHitTimer());
 			double scaleNum = Random.Range(1.5f, 2.5f);
 			// The integer overload of Random.Range excludes its upper bound, so this yields 1, 2
 			// or 3 and the Round changes nothing.
-			double randomEffect = Mathf.Round((float)Random.Range(1, 4));
+			double randomEffect = Mathf.Round(Random.Range(1, 4));
 			// showPow is cleared once an effect spawns, so a hit shows at most one effect.
 			// OnCollisionExit turns it back on 0.5 s after separating from a player.
 			if (randomEffect == 1.0 && showPow)
 			{
-				GameObject powInst = Object.Instantiate(pow, new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 1f, ((Component)this).transform.position.z), Quaternion.identity) as GameObject;
+				GameObject powInst = Object.Instantiate(pow, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity) as GameObject;
 				iTween.ScaleTo(powInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), 0.4f);
 				showPow = false;
 			}
 			if (randomEffect == 2.0 && showPow)
 			{
-				GameObject whamInst = Object.Instantiate(wham, new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 1f, ((Component)this).transform.position.z), Quaternion.identity) as GameObject;
+				GameObject whamInst = Object.Instantiate(wham, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity) as GameObject;
 				iTween.ScaleTo(whamInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), 0.4f);
 				showPow = false;
 			}
 			if (randomEffect == 3.0 && showPow)
 			{
-				GameObject kaBlamInst = Object.Instantiate(kaBlam, new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 1f, ((Component)this).transform.position.z), Quaternion.identity) as GameObject;
+				GameObject kaBlamInst = Object.Instantiate(kaBlam, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity) as GameObject;
 				iTween.ScaleTo(kaBlamInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), 0.4f);
 				showPow = false;
 			}
 			anim.SetBool("InAir", true);
-			yield return (object)new WaitForSeconds(0.5f);
+			yield return new WaitForSeconds(0.5f);
 			anim.SetBool("InAir", false);
 			((Animator)col.gameObject.GetComponent(typeof(Animator))).SetBool("InAir", false);
 		}
 		if (col.gameObject.tag == "floor")
 		{
 			touchingGround = true;
-			Debug.Log((object)touchingGround);
+			Debug.Log(touchingGround);
 		}
 	}
 
@@ -498,11 +496,11 @@ public class DummyScript : MonoBehaviour
 		if (col.gameObject.tag == "floor")
 		{
 			touchingGround = false;
-			Debug.Log((object)touchingGround);
+			Debug.Log(touchingGround);
 		}
 		if (col.gameObject.tag == "player1" || col.gameObject.tag == "player2" || col.gameObject.tag == "player3" || col.gameObject.tag == "player4")
 		{
-			yield return (object)new WaitForSeconds(0.5f);
+			yield return new WaitForSeconds(0.5f);
 			showPow = true;
 		}
 	}
@@ -515,7 +513,7 @@ public class DummyScript : MonoBehaviour
 
 	public virtual IEnumerator resetHitTimer()
 	{
-		yield return (object)new WaitForSeconds(4f);
+		yield return new WaitForSeconds(4f);
 		// lastHit is cleared only if resetting is true when the 4 s are up. lastHitFrom sets
 		// resetting to false, so a hit recorded on this path keeps its attacker.
 		if (resetting)
@@ -532,7 +530,7 @@ public class DummyScript : MonoBehaviour
 	public virtual IEnumerator findTarget()
 	{
 		// Range(1, 5) on ints gives 1 to 4, one value per player slot.
-		randomTarget = Mathf.Round((float)Random.Range(1, 5));
+		randomTarget = Mathf.Round(Random.Range(1, 5));
 		p1 = GameObject.FindGameObjectWithTag("player1");
 		p2 = GameObject.FindGameObjectWithTag("player2");
 		p3 = GameObject.FindGameObjectWithTag("player3");
@@ -541,9 +539,9 @@ public class DummyScript : MonoBehaviour
 		{
 			// A slot is retried after 0.3 s if it is already targeted, missing, or this fighter's
 			// own tag; any other becomes the target.
-			if (!targetedP1 && ((Object)p1 == (Object)null || p1.gameObject.tag == ((Component)this).gameObject.tag || targetedP1))
+			if (!targetedP1 && (p1 == null || p1.gameObject.tag == gameObject.tag || targetedP1))
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 			else if (!targetedP1)
@@ -552,15 +550,15 @@ public class DummyScript : MonoBehaviour
 			}
 			if (targetedP1)
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 		}
 		if (randomTarget == 2.0)
 		{
-			if (!targetedP2 && ((Object)p2 == (Object)null || p2.gameObject.tag == ((Component)this).gameObject.tag || targetedP2))
+			if (!targetedP2 && (p2 == null || p2.gameObject.tag == gameObject.tag || targetedP2))
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 			else if (!targetedP2)
@@ -569,15 +567,15 @@ public class DummyScript : MonoBehaviour
 			}
 			if (targetedP2)
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 		}
 		if (randomTarget == 3.0)
 		{
-			if (!targetedP3 && ((Object)p3 == (Object)null || p3.gameObject.tag == ((Component)this).gameObject.tag || targetedP3))
+			if (!targetedP3 && (p3 == null || p3.gameObject.tag == gameObject.tag || targetedP3))
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 			else if (!targetedP3)
@@ -586,15 +584,15 @@ public class DummyScript : MonoBehaviour
 			}
 			if (targetedP3)
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 		}
 		if (randomTarget == 4.0)
 		{
-			if (!targetedP4 && ((Object)p4 == (Object)null || p4.gameObject.tag == ((Component)this).gameObject.tag || targetedP4))
+			if (!targetedP4 && (p4 == null || p4.gameObject.tag == gameObject.tag || targetedP4))
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 			else if (!targetedP4)
@@ -603,7 +601,7 @@ public class DummyScript : MonoBehaviour
 			}
 			if (targetedP4)
 			{
-				yield return (object)new WaitForSeconds(0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 		}
@@ -611,6 +609,6 @@ public class DummyScript : MonoBehaviour
 
 	public virtual void findNewTarget()
 	{
-		((MonoBehaviour)this).StartCoroutine_Auto(findTarget());
+		StartCoroutine(findTarget());
 	}
 }

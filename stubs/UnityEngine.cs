@@ -174,7 +174,6 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public Coroutine StartCoroutine(IEnumerator routine) { Engine.Run(this, routine); return new Coroutine(); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Repeat(this, methodName, time, repeatRate);
 		internal override Component Copy()
 		{
