@@ -86,7 +86,7 @@ public class PlayerScript : MonoBehaviour
 		World = GameObject.FindGameObjectWithTag("ground");
 		// Tag lookups that depend on the player tag wait one short delay, so they run after the
 		// first frame instead of during startup.
-		yield return new WaitForSeconds((float)0.001f);
+		yield return new WaitForSeconds(0.001f);
 		if (gameObject.tag == "player1")
 		{
 			attackBlur = GameObject.FindGameObjectWithTag("p1Blur");
@@ -142,7 +142,7 @@ public class PlayerScript : MonoBehaviour
 		}
 		anim.SetBool("Roll", true);
 		rolling = true;
-		yield return new WaitForSeconds((float)0.5f);
+		yield return new WaitForSeconds(0.5f);
 		anim.SetBool("Roll", false);
 		rolling = false;
  	}
@@ -156,7 +156,7 @@ public class PlayerScript : MonoBehaviour
 			rigidbody.velocity = new Vector3(dir.x, dir.y, dir.z);
 			dodgeCoolDown = true;
 			woosh.Play();
-			yield return new WaitForSeconds((float)1.2f);
+			yield return new WaitForSeconds(1.2f);
 			dodgeCoolDown = false;
 		}
 
@@ -164,10 +164,9 @@ public class PlayerScript : MonoBehaviour
 
  	public virtual void Update()
  	{
- 		bool mr =  true;
 		// spawnPoint, attackBlur and GM are looked up after Start's first short wait; until then
 		// there is nothing to run.
-		if ((GameObject)GM == (GameObject)null)
+		if (GM == null)
 		{
 			return;
 		}
@@ -181,7 +180,7 @@ public class PlayerScript : MonoBehaviour
 
 		// While paused, the fighter is pinned to myPos, the last position recorded on an unpaused
 		// frame.
-		if (((NetworkManager)GM.GetComponent(type:typeof(NetworkManager))).paused == mr)
+		if (((NetworkManager)GM.GetComponent(type:typeof(NetworkManager))).paused)
 		{
 			rigidbody.velocity = new Vector3(0, 0, 0);
 			rigidbody.position = myPos;
@@ -195,7 +194,7 @@ public class PlayerScript : MonoBehaviour
 			p3 = GameObject.FindGameObjectWithTag("player3");
 			p4 = GameObject.FindGameObjectWithTag("player4");
 			float distance = Vector3.Distance(rigidbody.position, World.rigidbody.position);
-			if (((NetworkManager)GM.GetComponent(type:typeof(NetworkManager))).started == mr)
+			if (((NetworkManager)GM.GetComponent(type:typeof(NetworkManager))).started)
 			{
 				on = true;
 			}
@@ -244,7 +243,7 @@ public class PlayerScript : MonoBehaviour
 
 				// A computer fighter always walks forward 0.3 units per frame toward the opponent
 				// it is facing.
-				rigidbody.MovePosition(rigidbody.position + transform.forward * (float)0.3f);
+				rigidbody.MovePosition(rigidbody.position + transform.forward * 0.3f);
 				anim.SetFloat("Speed", speedAnimTime);
 				anim.SetFloat("Direction", 0);
 				float distance2 = Vector3.Distance(rigidbody.position, targetPlayer.rigidbody.position);
@@ -289,7 +288,7 @@ public class PlayerScript : MonoBehaviour
 
 				// The fighter retargets when its target is missing or dead, or once when it moves more
 				// than 20 units away; a new target that is as far is then chased.
-				if ((GameObject)targetPlayer == (GameObject)null || ((PlayerScript)targetPlayer.GetComponent(type:typeof(PlayerScript))).dead == mr || (!(distance2 <= 20) && lastDistance2 <= 20))
+				if (targetPlayer == null || ((PlayerScript)targetPlayer.GetComponent(type:typeof(PlayerScript))).dead || (!(distance2 <= 20) && lastDistance2 <= 20))
 				{
 					findNewTarget();
 				}
@@ -312,10 +311,10 @@ public class PlayerScript : MonoBehaviour
 			{
 				if (gameObject.tag == "player1" && !tester)
 				{
-					v = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
-					h = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
-					v2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
-					h2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
+					v = OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
+					h = OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
+					v2 = OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
+					h2 = OuyaSDK.OuyaInput.GetAxisRaw(player:0, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
 					pressed_O = OuyaSDK.OuyaInput.GetButton(player:0, button:(int)OuyaSDK.KeyEnum.BUTTON_O);
 					pressed_U = OuyaSDK.OuyaInput.GetButton(player:0, button:(int)OuyaSDK.KeyEnum.BUTTON_U);
 					pressed_R1 = OuyaSDK.OuyaInput.GetButton(player:0, button:(int)OuyaSDK.KeyEnum.BUTTON_R1);
@@ -324,10 +323,10 @@ public class PlayerScript : MonoBehaviour
 
 				if (gameObject.tag == "player2" && !tester)
 				{
-					v = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
-					h = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
-					v2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
-					h2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
+					v = OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
+					h = OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
+					v2 = OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
+					h2 = OuyaSDK.OuyaInput.GetAxisRaw(player:1, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
 					pressed_O = OuyaSDK.OuyaInput.GetButton(player:1, button:(int)OuyaSDK.KeyEnum.BUTTON_O);
 					pressed_U = OuyaSDK.OuyaInput.GetButton(player:1, button:(int)OuyaSDK.KeyEnum.BUTTON_U);
 					pressed_R1 = OuyaSDK.OuyaInput.GetButton(player:1, button:(int)OuyaSDK.KeyEnum.BUTTON_R1);
@@ -336,10 +335,10 @@ public class PlayerScript : MonoBehaviour
 
 				if (gameObject.tag == "player3")
 				{
-					v = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
-					h = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
-					v2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
-					h2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
+					v = OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
+					h = OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
+					v2 = OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
+					h2 = OuyaSDK.OuyaInput.GetAxisRaw(player:2, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
 					pressed_O = OuyaSDK.OuyaInput.GetButton(player:2, button:(int)OuyaSDK.KeyEnum.BUTTON_O);
 					pressed_U = OuyaSDK.OuyaInput.GetButton(player:2, button:(int)OuyaSDK.KeyEnum.BUTTON_U);
 					pressed_R1 = OuyaSDK.OuyaInput.GetButton(player:2, button:(int)OuyaSDK.KeyEnum.BUTTON_R1);
@@ -348,17 +347,16 @@ public class PlayerScript : MonoBehaviour
 
 				if (gameObject.tag == "player4")
 				{
-					v = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
-					h = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
-					v2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
-					h2 = (float)OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
+					v = OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_Y);
+					h = OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_LS_X);
+					v2 = OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_Y);
+					h2 = OuyaSDK.OuyaInput.GetAxisRaw(player:3, axis:(int)OuyaSDK.KeyEnum.AXIS_RS_X);
 					pressed_O = OuyaSDK.OuyaInput.GetButton(player:3, button:(int)OuyaSDK.KeyEnum.BUTTON_O);
 					pressed_U = OuyaSDK.OuyaInput.GetButton(player:3, button:(int)OuyaSDK.KeyEnum.BUTTON_U);
 					pressed_R1 = OuyaSDK.OuyaInput.GetButton(player:3, button:(int)OuyaSDK.KeyEnum.BUTTON_R1);
 					pressed_L1 = OuyaSDK.OuyaInput.GetButton(player:3, button:(int)OuyaSDK.KeyEnum.BUTTON_L1);
 				}
 
-				h = h;
 				// The stick's Y value is inverted so that pushing up moves the fighter forward.
 				v *= -1;
 				speed = v * walkSpeed;
@@ -424,14 +422,14 @@ public class PlayerScript : MonoBehaviour
 				{
 					// The right stick past 0.9 dodges with ten times the stick value. The z value
 					// is negated to match the inverted Y, and vertical velocity is kept.
-					StartCoroutine(Dodge(new Vector3((float)h2 * 10, rigidbody.velocity.y, (float)v2 * -10)));
+					StartCoroutine(Dodge(new Vector3(h2 * 10, rigidbody.velocity.y, v2 * -10)));
 				}
 
 				if ((pressed_R1 || pressed_L1) && !rolling)
 				{
 					// walkSpeed eases one third of the way toward 0.33 each frame. For example,
 					// 0.2 becomes about 0.243, then 0.272.
-					walkSpeed += ((float)0.33f - walkSpeed) / 3;
+					walkSpeed += (0.33f - walkSpeed) / 3;
 					speedAnimTime = 5;
 				}
 
@@ -439,7 +437,7 @@ public class PlayerScript : MonoBehaviour
 				// speed returns to 1.7.
 				if (!pressed_R1 && !pressed_L1 && !rolling)
 				{
-					walkSpeed += ((float)0.32f - walkSpeed) / 3;
+					walkSpeed += (0.32f - walkSpeed) / 3;
 					speedAnimTime = 1.7f;
 				}
 
@@ -451,16 +449,15 @@ public class PlayerScript : MonoBehaviour
 
  	public virtual IEnumerator OnCollisionEnter(Collision col)
  	{
- 		bool nn =  true;
 		if (col.gameObject.tag == "player1" || col.gameObject.tag == "player2" || col.gameObject.tag == "player3" || col.gameObject.tag == "player4")
 		{
 			// This fighter only takes a hit when the other fighter is rolling at the moment of
 			// contact.
-			if (((PlayerScript)col.gameObject.GetComponent(type:typeof(PlayerScript))).rolling == nn)
+			if (((PlayerScript)col.gameObject.GetComponent(type:typeof(PlayerScript))).rolling)
 			{
 				// A random pitch between 0.8 and 1.2 keeps repeated punches from sounding
 				// identical.
-				audio.pitch = Random.Range((float)0.8f, (float)1.2f);
+				audio.pitch = Random.Range(0.8f, 1.2f);
 				punch.Play();
 				Vector3 hitVelocity;
 				// The knockback is 10 units per axis, pointing away from the attacker on both x
@@ -501,35 +498,35 @@ public class PlayerScript : MonoBehaviour
 				// will not clear it.
 				lastHitFrom(col.gameObject.tag);
 				StartCoroutine(resetHitTimer());
-				double scaleNum = Random.Range((float)1.5f, (float)2.5f);
+				double scaleNum = Random.Range(1.5f, 2.5f);
 				// The integer Random.Range excludes its maximum, so this yields 1, 2 or 3.
-				double randomEffect = Mathf.Round((float)Random.Range((int)1, (int)4));
+				double randomEffect = Mathf.Round(Random.Range(1, 4));
 				// showPow allows one effect per contact. OnCollisionExit sets it again 0.5 s after
 				// the fighters separate.
 				if (randomEffect == 1 && showPow)
 				{
-					GameObject powInst = (GameObject)UnityEngine.Object.Instantiate(original:pow, position:new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), rotation:Quaternion.identity) as GameObject;
-					iTween.ScaleTo(powInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), (float)0.4f);
+					GameObject powInst = UnityEngine.Object.Instantiate(original:pow, position:new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), rotation:Quaternion.identity) as GameObject;
+					iTween.ScaleTo(powInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), 0.4f);
 					showPow = false;
 				}
 
 				if (randomEffect == 2 && showPow)
 				{
-					GameObject whamInst = (GameObject)UnityEngine.Object.Instantiate(original:wham, position:new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), rotation:Quaternion.identity) as GameObject;
-					iTween.ScaleTo(whamInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), (float)0.4f);
+					GameObject whamInst = UnityEngine.Object.Instantiate(original:wham, position:new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), rotation:Quaternion.identity) as GameObject;
+					iTween.ScaleTo(whamInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), 0.4f);
 					showPow = false;
 				}
 
 				if (randomEffect == 3 && showPow)
 				{
-					GameObject kaBlamInst = (GameObject)UnityEngine.Object.Instantiate(original:kaBlam, position:new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), rotation:Quaternion.identity) as GameObject;
-					iTween.ScaleTo(kaBlamInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), (float)0.4f);
+					GameObject kaBlamInst = UnityEngine.Object.Instantiate(original:kaBlam, position:new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), rotation:Quaternion.identity) as GameObject;
+					iTween.ScaleTo(kaBlamInst, new Vector3((float)scaleNum, (float)scaleNum, (float)scaleNum), 0.4f);
 					showPow = false;
 				}
 
 				anim.SetBool("InAir", true);
 				// The InAir animation is shown for half a second after the hit.
-				yield return new WaitForSeconds((float)0.5f);
+				yield return new WaitForSeconds(0.5f);
 				anim.SetBool("InAir", false);
 				((Animator)col.gameObject.GetComponent(type:typeof(Animator))).SetBool("InAir", false);
 			}
@@ -548,7 +545,7 @@ public class PlayerScript : MonoBehaviour
  	public virtual IEnumerator resetHitTimer()
  	{
 		// lastHit is cleared after 4 s only when resetting is true at that moment.
-		yield return new WaitForSeconds((float)4);
+		yield return new WaitForSeconds(4);
 		if (resetting)
 		{
 			lastHit = string.Empty;
@@ -577,7 +574,7 @@ public class PlayerScript : MonoBehaviour
 
 		if (col.gameObject.tag == "player1" || col.gameObject.tag == "player2" || col.gameObject.tag == "player3" || col.gameObject.tag == "player4")
 		{
-			yield return new WaitForSeconds((float)0.5f);
+			yield return new WaitForSeconds(0.5f);
 			showPow = true;
 		}
 
@@ -586,7 +583,7 @@ public class PlayerScript : MonoBehaviour
  	public virtual IEnumerator findTarget()
  	{
 		// This yields a slot from 1 to 4, because the integer maximum is excluded.
-		randomTarget = Mathf.Round((float)Random.Range((int)1, (int)5));
+		randomTarget = Mathf.Round(Random.Range(1, 5));
 		p1 = GameObject.FindGameObjectWithTag("player1");
 		p2 = GameObject.FindGameObjectWithTag("player2");
 		p3 = GameObject.FindGameObjectWithTag("player3");
@@ -597,9 +594,9 @@ public class PlayerScript : MonoBehaviour
 			{
 				// An empty slot or this fighter's own slot is retried after 0.3 s; any other becomes the
 				// target.
-				if ((GameObject)p1 == (GameObject)null || p1.gameObject.tag == gameObject.tag || targetedP1)
+				if (p1 == null || p1.gameObject.tag == gameObject.tag || targetedP1)
 				{
-					yield return new WaitForSeconds((float)0.3f);
+					yield return new WaitForSeconds(0.3f);
 					findNewTarget();
 				}
 				else
@@ -612,7 +609,7 @@ public class PlayerScript : MonoBehaviour
 			// An already flagged slot is also retried after 0.3 s.
 			if (targetedP1)
 			{
-				yield return new WaitForSeconds((float)0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 
@@ -622,9 +619,9 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP2)
 			{
-				if ((GameObject)p2 == (GameObject)null || p2.gameObject.tag == gameObject.tag || targetedP2)
+				if (p2 == null || p2.gameObject.tag == gameObject.tag || targetedP2)
 				{
-					yield return new WaitForSeconds((float)0.3f);
+					yield return new WaitForSeconds(0.3f);
 					findNewTarget();
 				}
 				else
@@ -636,7 +633,7 @@ public class PlayerScript : MonoBehaviour
 
 			if (targetedP2)
 			{
-				yield return new WaitForSeconds((float)0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 
@@ -646,9 +643,9 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP3)
 			{
-				if ((GameObject)p3 == (GameObject)null || p3.gameObject.tag == gameObject.tag || targetedP3)
+				if (p3 == null || p3.gameObject.tag == gameObject.tag || targetedP3)
 				{
-					yield return new WaitForSeconds((float)0.3f);
+					yield return new WaitForSeconds(0.3f);
 					findNewTarget();
 				}
 				else
@@ -660,7 +657,7 @@ public class PlayerScript : MonoBehaviour
 
 			if (targetedP3)
 			{
-				yield return new WaitForSeconds((float)0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 
@@ -670,9 +667,9 @@ public class PlayerScript : MonoBehaviour
 		{
 			if (!targetedP4)
 			{
-				if ((GameObject)p4 == (GameObject)null || p4.gameObject.tag == gameObject.tag || targetedP4)
+				if (p4 == null || p4.gameObject.tag == gameObject.tag || targetedP4)
 				{
-					yield return new WaitForSeconds((float)0.3f);
+					yield return new WaitForSeconds(0.3f);
 					findNewTarget();
 				}
 				else
@@ -684,7 +681,7 @@ public class PlayerScript : MonoBehaviour
 
 			if (targetedP4)
 			{
-				yield return new WaitForSeconds((float)0.3f);
+				yield return new WaitForSeconds(0.3f);
 				findNewTarget();
 			}
 
@@ -700,7 +697,7 @@ public class PlayerScript : MonoBehaviour
  	public virtual void plusScore()
  	{
 		// The +1 marker appears 2 units above the fighter.
-		GameObject plusInst = (GameObject)UnityEngine.Object.Instantiate(original:plus1, position:new Vector3(transform.position.x, transform.position.y + 2, transform.position.z), rotation:Quaternion.identity) as GameObject;
+		UnityEngine.Object.Instantiate(original:plus1, position:new Vector3(transform.position.x, transform.position.y + 2, transform.position.z), rotation:Quaternion.identity);
  	}
 
  	public virtual void Main()
