@@ -110,7 +110,6 @@ if(GM == null)
 if(((NetworkManager)GM.GetComponent(typeof(NetworkManager))).started == true)
   on = true;
 
-   h = h;
 // Vertical stick is inverted every frame, so the sign flips whenever the value is not rewritten
 // between frames.
 v = v * -1;
