@@ -41,31 +41,31 @@ public class DeathTextScript : MonoBehaviour
     {
         // Polled each frame with GetButton, so a held button counts on every frame until GameOver
         // is cleared below.
-        pressed_O = OuyaSDK.OuyaInput.GetButton(0, 96);
-        pressed_A = OuyaSDK.OuyaInput.GetButton(0, 97);
-        float a;
-        Vector3 h;
-        float i;
-        Vector3 v;
+        pressed_O = OuyaSDK.OuyaInput.GetButton(0, OuyaSDK.OuyaController.BUTTON_O);
+        pressed_A = OuyaSDK.OuyaInput.GetButton(0, OuyaSDK.OuyaController.BUTTON_A);
+        float downY;
+        Vector3 downPosition;
+        float upY;
+        Vector3 upPosition;
         if (goDown)
         {
             // Moves a fifth of the remaining gap each frame, easing toward 0.45 above the camera;
             // e.g. a gap of 5 becomes 4 after one frame.
-            a = transform.position.y + ((Camera.main.transform.position.y + 0.45f) - transform.position.y) / 5;
-            h = transform.position;
-            h.y = a;
-            transform.position = h;
+            downY = transform.position.y + ((Camera.main.transform.position.y + 0.45f) - transform.position.y) / 5;
+            downPosition = transform.position;
+            downPosition.y = downY;
+            transform.position = downPosition;
         }
         else
         {
             // When hidden, eases a tenth of the gap per frame toward 3 above the camera, slower
             // than the slide down.
-            i = transform.position.y +
+            upY = transform.position.y +
             ((Camera.main.transform.position.y + 3) -
                                                                transform.position.y) / 10;
-            v = transform.position;
-            v.y = i;
-            transform.position = v;
+            upPosition = transform.position;
+            upPosition.y = upY;
+            transform.position = upPosition;
         }
         if (NetworkManager.GameOver)
         {
