@@ -907,18 +907,17 @@ public class NetworkManager : MonoBehaviour {
 		((PlayerScript)(GameObject.FindGameObjectWithTag("player4").GetComponent(typeof(PlayerScript)))).on = false;
 		
 		yield return new WaitForSeconds(0.5f);
-		// The prefab names count down in reverse: no3 is shown first and no1 last. The instance
-		// names do not match the prefabs they hold.
-		GameObject no1Inst = Instantiate(no3,new Vector3(0,11.5f,-8),Quaternion.identity) as GameObject;	
-		no1Inst.transform.localScale = new Vector3(no1Inst.transform.localScale.x*2,no1Inst.transform.localScale.y*2,2);
+		// The prefab names count down: no3 is shown first and no1 last.
+		GameObject no3Inst = Instantiate(no3,new Vector3(0,11.5f,-8),Quaternion.identity) as GameObject;	
+		no3Inst.transform.localScale = new Vector3(no3Inst.transform.localScale.x*2,no3Inst.transform.localScale.y*2,2);
 		yield return new WaitForSeconds(1);
 		
 		GameObject no2Inst = Instantiate(no2,new Vector3(0,11.5f,-8),Quaternion.identity) as GameObject;
 		no2Inst.transform.localScale = new Vector3(no2Inst.transform.localScale.x*2,no2Inst.transform.localScale.y*2,2);
 		yield return new WaitForSeconds(1);
 		
-		GameObject no3Inst = Instantiate(no1,new Vector3(0,11.5f,-8),Quaternion.identity) as GameObject;
-		no3Inst.transform.localScale = new Vector3(no3Inst.transform.localScale.x*2,no3Inst.transform.localScale.y*2,2);
+		GameObject no1Inst = Instantiate(no1,new Vector3(0,11.5f,-8),Quaternion.identity) as GameObject;
+		no1Inst.transform.localScale = new Vector3(no1Inst.transform.localScale.x*2,no1Inst.transform.localScale.y*2,2);
 		yield return new WaitForSeconds(1);
 		
 		GameObject goInst = Instantiate(go,new Vector3(0,11.5f,-8),Quaternion.identity) as GameObject;
