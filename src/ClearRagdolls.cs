@@ -11,18 +11,16 @@ public class ClearRagdolls : MonoBehaviour
     InvokeRepeating("ClearRags", 1, 1);
   }
   public virtual void ClearRags () {
-    bool gravityOn;
     int ragCount;
     GameObject[] players;
     GameObject player;
-    gravityOn = true;
     ragCount = 0;
     players = GameObject.FindGameObjectsWithTag("Player");
     for (int i = 0, count = players.Length; i < count; i++) {
       player = players[i];
       // Objects tagged Player with gravity on count as ragdolls; the first one found is kept in
       // rag.
-      if (player.rigidbody.useGravity == gravityOn) {
+      if (player.rigidbody.useGravity) {
         if (!rag) {
           rag = player;
         }

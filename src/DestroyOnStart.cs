@@ -8,12 +8,11 @@ public class DestroyOnStart : MonoBehaviour
 
     public virtual void Update()
     {
-        bool a = true;
         // Items with hideInstead keep their object and only clear their text, so they can be
         // written again later.
-        if (DeathTextScript.killAllMenus == a && !hideInstead)
+        if (DeathTextScript.killAllMenus && !hideInstead)
             UnityEngine.Object.Destroy(gameObject);
-        if (DeathTextScript.killAllMenus == a && hideInstead)
+        if (DeathTextScript.killAllMenus && hideInstead)
             ((TextMesh)GetComponent(typeof(TextMesh))).text = string.Empty;
     }
 }
