@@ -766,8 +766,8 @@ public class NetworkManager : MonoBehaviour {
 		if (playerAmount == 0 && !spawning)
 		{
 			spawning = true;
-			var ninja = Instantiate(character, P1spawn.transform.position, Quaternion.identity) as GameObject;
-			ninja.tag = "player1";
+			var fighter = Instantiate(character, P1spawn.transform.position, Quaternion.identity) as GameObject;
+			fighter.tag = "player1";
 			playerAmount += 1;
 		}
 		
@@ -775,38 +775,38 @@ public class NetworkManager : MonoBehaviour {
 		{
 			
 				spawning = true;
-				var ninja = Instantiate(character, P2spawn.transform.position, Quaternion.identity) as GameObject;
-				ninja.tag = "player2";
+				var fighter = Instantiate(character, P2spawn.transform.position, Quaternion.identity) as GameObject;
+				fighter.tag = "player2";
 				playerAmount += 1;
 				// A slot becomes a computer player when its controller did not ready up. For
 				// example, with players 1 and 3 ready, player2 and player4 get npc set, and player1
 				// never does.
 				if (!p2Chosen)
 				{
-					((PlayerScript)ninja.GetComponent(typeof(PlayerScript))).npc = true;
+					((PlayerScript)fighter.GetComponent(typeof(PlayerScript))).npc = true;
 				}
 		}
 		
 		if (playerAmount == 2 && !spawning)
 		{
 				spawning = true;
-				var ninja = Instantiate(character, P3spawn.transform.position, Quaternion.identity) as GameObject;
-				ninja.tag = "player3";
+				var fighter = Instantiate(character, P3spawn.transform.position, Quaternion.identity) as GameObject;
+				fighter.tag = "player3";
 				if (!p3Chosen)
 				{
-					((PlayerScript)ninja.GetComponent(typeof(PlayerScript))).npc = true;
+					((PlayerScript)fighter.GetComponent(typeof(PlayerScript))).npc = true;
 				}
 				playerAmount += 1;
 		}
 		if (playerAmount == 3 && !spawning)
 		{
 			spawning = true;
-			var ninja = Instantiate(character, P4spawn.transform.position, Quaternion.identity) as GameObject;
-			ninja.tag = "player4";
+			var fighter = Instantiate(character, P4spawn.transform.position, Quaternion.identity) as GameObject;
+			fighter.tag = "player4";
 			playerAmount += 1;
 			if (!p4Chosen)
 			{
-				((PlayerScript)ninja.GetComponent(typeof(PlayerScript))).npc = true;
+				((PlayerScript)fighter.GetComponent(typeof(PlayerScript))).npc = true;
 			}
 		}
 		
