@@ -65,7 +65,7 @@ public class PlayerScript : MonoBehaviour
  	public  bool targetedP3 =  false;
  	public  bool targetedP4 =  false;
  	public  GameObject plus1;
- 	public  float lastDistance2;
+ 	public  float lastTargetDistance;
 
  	public PlayerScript()
  	{
@@ -246,14 +246,14 @@ public class PlayerScript : MonoBehaviour
 				rigidbody.MovePosition(rigidbody.position + transform.forward * 0.3f);
 				anim.SetFloat("Speed", speedAnimTime);
 				anim.SetFloat("Direction", 0);
-				float distance2 = Vector3.Distance(rigidbody.position, targetPlayer.rigidbody.position);
-				if (!(distance2 <= 80))
+				float targetDistance = Vector3.Distance(rigidbody.position, targetPlayer.rigidbody.position);
+				if (!(targetDistance <= 80))
 				{
 					findNewTarget();
 				}
 
 				// Within 5 units of the target, the fighter starts a roll, which is its attack.
-				if (!(distance2 >= 5))
+				if (!(targetDistance >= 5))
 				{
 					Debug.Log(message:"KILL TEH TARGET!!");
 					StartCoroutine(Roll());
@@ -288,11 +288,11 @@ public class PlayerScript : MonoBehaviour
 
 				// The fighter retargets when its target is missing or dead, or once when it moves more
 				// than 20 units away; a new target that is as far is then chased.
-				if (targetPlayer == null || ((PlayerScript)targetPlayer.GetComponent(type:typeof(PlayerScript))).dead || (!(distance2 <= 20) && lastDistance2 <= 20))
+				if (targetPlayer == null || ((PlayerScript)targetPlayer.GetComponent(type:typeof(PlayerScript))).dead || (!(targetDistance <= 20) && lastTargetDistance <= 20))
 				{
 					findNewTarget();
 				}
-				lastDistance2 = distance2;
+				lastTargetDistance = targetDistance;
 
 				// Once all four slots are flagged, the flags are cleared and the choice starts
 				// over.
