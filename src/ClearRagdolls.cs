@@ -4,8 +4,6 @@ public class ClearRagdolls : MonoBehaviour
 {
   public int maxRagdolls;
   public GameObject rag;
-  public ClearRagdolls () {
-  }
   public virtual void Start () {
     // Checks once a second, starting one second after Start.
     InvokeRepeating("ClearRags", 1, 1);

@@ -2,8 +2,6 @@ using UnityEngine;
 [System.Serializable]
 public class RotateBlur : MonoBehaviour
 {
-  public RotateBlur () {
-  }
   public virtual void Start () {
   }
   public virtual void Update () {

@@ -3,8 +3,6 @@ using System.Collections;
 [System.Serializable]
 public class SelectThis : MonoBehaviour
 {
-  public SelectThis () {
-  }
   public virtual IEnumerator Select () {
     iTween.PunchScale(gameObject, new Vector3(0.3f, 0, 0.5f), 1.0f);
     yield return new WaitForSeconds(1);

@@ -2,8 +2,6 @@ using UnityEngine;
 [System.Serializable]
 public class SpawnBurst : MonoBehaviour
 {
-  public SpawnBurst () {
-  }
   public virtual void Start () {
     iTween.ScaleTo(gameObject, new Vector3(3, 3, 3), 1.0f);
   }
